@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Lexic
+{
+    /// <summary>
+    /// Declares no members, so it carries no data or behaviour.
+    /// </summary>
+    public class BaseNames
+    {
+    }
+}

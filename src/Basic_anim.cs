@@ -188,10 +188,10 @@ public class Basic_anim : MonoBehaviour
     public class Bot_Order
     {
         public float zone_aggro;
-        public Tagg auto_target;
+        public easy.Tagg auto_target;
 
-        public Tagg can_fear;
-        public Tagg can_random_pos;
+        public easy.Tagg can_fear;
+        public easy.Tagg can_random_pos;
         public bool can_special_atk;
         public bool can_pause;
         public bool can_follow_player;
@@ -635,7 +635,7 @@ public class Basic_anim : MonoBehaviour
 
     public void check_target()
     {
-        if (bot_action.auto_target != Tagg.nothing)
+        if (bot_action.auto_target != easy.Tagg.nothing)
         {
             // Candidates are objects carrying the auto_target tag name and a Basic_anim, excluding
             // this object.
@@ -667,7 +667,7 @@ public class Basic_anim : MonoBehaviour
     public void bot_now()
     {
         bool Go_fear = false;
-        if (bot_action.can_fear != Tagg.nothing)
+        if (bot_action.can_fear != easy.Tagg.nothing)
         {
 
 

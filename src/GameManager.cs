@@ -413,6 +413,9 @@ public class GameManager : MonoBehaviour
 		this.score = ES2.Load<int>("score");
 		this.money = ES2.Load<int>("money");
 		this.gemme = ES2.Load<int>("gemme");
+		this.inperso = ES2.Load<int>("inperso");
+		this.incar = ES2.Load<int>("incar");
+		this.inweapon = ES2.Load<int>("inweapon");
         this.custom_skin = ES2.LoadList<int>("custom_skin"); 
    		this.pow = ES2.Load<float>("powa");
    		this.life = ES2.Load<float>("lifea");
@@ -599,7 +602,6 @@ public class GameManager : MonoBehaviour
                     me.life = 100 + (me.perso[me.inperso].def + 1) * 100 + (me.perso[me.inperso].level + 1) * 100 + (me.ilvl) * 1000 ;
                     result = life;
                 }
-                result = 100;
       
             break;
 

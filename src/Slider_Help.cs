@@ -94,7 +94,7 @@ public class Slider_Help : MonoBehaviour
         }
         else if (doo == Do.perso_lvl)
         {
-            slide.value = GameManager.me.perso[GameManager.me.inperso].speed;
+            slide.value = GameManager.me.perso[GameManager.me.inperso].level;
         }
         else if (doo == Do.perso_nitro)
         {

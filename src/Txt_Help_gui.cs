@@ -316,13 +316,13 @@ public class Txt_Help_gui : MonoBehaviour {
         if (doo == Do.car_nitro)
         {
 
-            txts = GameManager.me.car[GameManager.me.incar].speed.ToString();
+            txts = GameManager.me.car[GameManager.me.incar].nitro.ToString();
 
         }
         if (doo == Do.car_speed)
         {
 
-            txts = GameManager.me.car[GameManager.me.incar].nitro.ToString();
+            txts = GameManager.me.car[GameManager.me.incar].speed.ToString();
 
         }
 		if (doo == Do.gold_bonus)

@@ -428,7 +428,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
             easy.me.info = info;
         }
 
-        if (son_fast != easy.Sonnore.Nothing)
+        if (son_fast != easy.Sonnore.nothing)
         {
             easy.me.play_sound(son_fast, transform.position);
         }

@@ -18,9 +18,9 @@ public class start : StateMachineBehaviour
     public string call_end = string.Empty;
     public int rand = 0;
     public bool canmove = true;
-    public Basic_anim.EMenuMode make_start = Basic_anim.EMenuMode.None;
-    public Basic_anim.EMenuMode make_update = Basic_anim.EMenuMode.None;
-    public Basic_anim.EMenuMode make_exit = Basic_anim.EMenuMode.None;
+    public Basic_anim.EMenuMode make_start = Basic_anim.EMenuMode.no;
+    public Basic_anim.EMenuMode make_update = Basic_anim.EMenuMode.no;
+    public Basic_anim.EMenuMode make_exit = Basic_anim.EMenuMode.no;
     public bool resest_onetime;
     public bool canatk = false;
     public bool Atk;

@@ -1,0 +1,85 @@
+// Engine stand-in (Unity): Component, Behaviour, MonoBehaviour (Invoke, coroutines), ScriptableObject.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine {
+public partial class Component : Object {
+  internal GameObject _gameObject;
+  internal bool awoken, enabledState, started;
+
+  public GameObject gameObject { get => _gameObject; internal set => _gameObject = value; }
+  public Transform transform => _gameObject?._transform;
+  public string tag { get => _gameObject.tag; set => _gameObject.tag = value; }
+  public bool CompareTag(string t) => _gameObject.tag == t;
+
+  public T GetComponent<T>() => _gameObject.GetComponent<T>();
+  public Component GetComponent(Type type) => _gameObject.GetComponent(type);
+  public Component GetComponent(string type) => _gameObject.GetComponent(type);
+  public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
+  public Component[] GetComponents(Type type) => _gameObject.GetComponents(type);
+  public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
+  public T GetComponentInChildren<T>(bool includeInactive) => _gameObject.GetComponentInChildren<T>(includeInactive);
+  public Component GetComponentInChildren(Type type) => _gameObject.GetComponentInChildren(type);
+  public T[] GetComponentsInChildren<T>() => _gameObject.GetComponentsInChildren<T>();
+  public T[] GetComponentsInChildren<T>(bool includeInactive) => _gameObject.GetComponentsInChildren<T>(includeInactive);
+  public Component[] GetComponentsInChildren(Type type) => _gameObject.GetComponentsInChildren(type);
+  public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
+  public Component GetComponentInParent(Type type) => _gameObject.GetComponentInParent(type);
+
+  public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
+  public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);
+  public void SendMessage(string methodName, SendMessageOptions options) => _gameObject.SendMessage(methodName, options);
+  public void SendMessage(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessage(methodName, value, options);
+  public void BroadcastMessage(string methodName) => _gameObject.BroadcastMessage(methodName);
+  public void BroadcastMessage(string methodName, object parameter) => _gameObject.BroadcastMessage(methodName, parameter);
+  public void BroadcastMessage(string methodName, SendMessageOptions options) => _gameObject.BroadcastMessage(methodName, options);
+  public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => _gameObject.BroadcastMessage(methodName, parameter, options);
+  public void SendMessageUpwards(string methodName) => _gameObject.SendMessageUpwards(methodName);
+  public void SendMessageUpwards(string methodName, object value) => _gameObject.SendMessageUpwards(methodName, value);
+  public void SendMessageUpwards(string methodName, SendMessageOptions options) => _gameObject.SendMessageUpwards(methodName, options);
+  public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessageUpwards(methodName, value, options);
+}
+
+public partial class Behaviour : Component {
+  internal bool _enabled = true;
+  public bool enabled {
+    get => _enabled;
+    set { if (_enabled == value) return; _enabled = value; Engine.EnabledChanged(this); }
+  }
+  public bool isActiveAndEnabled => _enabled && _gameObject != null && _gameObject.activeInHierarchy;
+}
+
+public partial class MonoBehaviour : Behaviour {
+  public static void print(object message) => Debug.Log(message);
+
+  // ---- Invoke on game time ----
+  public void Invoke(string methodName, float time) => Scheduler.AddInvoke(this, methodName, time, -1f);
+  public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddInvoke(this, methodName, time, repeatRate);
+  public void CancelInvoke() => Scheduler.invokes.RemoveAll(i => i.owner == (object)this);
+  public void CancelInvoke(string methodName) => Scheduler.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
+  public bool IsInvoking() => Scheduler.invokes.Any(i => i.owner == (object)this);
+  public bool IsInvoking(string methodName) => Scheduler.invokes.Any(i => i.owner == (object)this && i.method == methodName);
+
+  // ---- coroutines ----
+  public Coroutine StartCoroutine(IEnumerator routine) => Scheduler.Start(this, routine, null);
+  public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+  public Coroutine StartCoroutine(string methodName, object value) {
+    var m = Engine.FindMethod(GetType(), methodName, value, out bool withArg);
+    if (m is null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
+    var e = m.Invoke(this, withArg ? new[] { value } : null) as IEnumerator;
+    return e is null ? null : Scheduler.Start(this, e, methodName);
+  }
+  public void StopCoroutine(string methodName) { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
+  public void StopCoroutine(IEnumerator routine) { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this && c.root == routine) c.done = true; }
+  public void StopCoroutine(Coroutine routine) { if (routine is not null && routine.owner == (object)this) routine.done = true; }
+  public void StopAllCoroutines() { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this) c.done = true; }
+}
+
+public partial class ScriptableObject : Object {
+  public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+  public static ScriptableObject CreateInstance(Type type) { var s = (ScriptableObject)Activator.CreateInstance(type, true); s._name = ""; return s; }
+}
+}

@@ -1,0 +1,32 @@
+// Engine stand-in (Unity): UnityEvent/UnityEvent<T> and the EventSystems handler interfaces with PointerEventData.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events {
+
+public delegate void UnityAction();
+public delegate void UnityAction<T0>(T0 arg0);
+
+[System.Serializable]
+public partial class UnityEvent {
+    List<UnityAction> calls = new List<UnityAction>();
+    public void AddListener(UnityAction call) => calls.Add(call);
+    public void RemoveListener(UnityAction call) => calls.Remove(call);
+    public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+}
+
+[System.Serializable]
+public partial class UnityEvent<T0> {
+    List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+    public void AddListener(UnityAction<T0> call) => calls.Add(call);
+    public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
+    public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
+}
+}
+
+namespace UnityEngine.EventSystems {
+
+public partial class PointerEventData {
+    public Vector2 position { get; set; }
+    public GameObject pointerDrag { get; set; }
+}
+}

@@ -1,0 +1,142 @@
+// Engine stand-in (Unity): uGUI components (Graphic, Text, Image, RawImage, Button, Slider, CanvasGroup, Canvas, LayoutElement) as data holders, and the mesh-effect helpers (BaseMeshEffect, Shadow, VertexHelper, UIVertex).
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI {
+
+public partial class Graphic : UnityEngine.Behaviour {
+    public virtual Color color { get; set; } = Color.white;
+}
+
+public class TextGenerator {
+    public int fontSizeUsedForBestFit { get; set; }
+}
+
+public partial class Text : Graphic {
+    public virtual string text { get; set; } = "";
+    public bool resizeTextForBestFit { get; set; }
+    public int resizeTextMaxSize { get; set; } = 40;
+    public TextGenerator cachedTextGenerator { get; } = new TextGenerator();
+}
+
+public partial class Image : Graphic {
+    public Sprite sprite { get; set; }
+    float fill = 1f;
+    public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
+}
+
+public partial class RawImage : Graphic {
+    public Texture texture { get; set; }
+}
+
+public partial class Selectable : UnityEngine.Behaviour {
+    public bool interactable { get; set; } = true;
+    // interactable, and no CanvasGroup above forbids interaction
+    public bool IsInteractable() {
+        if (!interactable) return false;
+        for (var t = transform; t != null; t = t.parent) {
+            var g = t.GetComponent<CanvasGroup>();
+            if (g == null) continue;
+            if (!g.interactable) return false;
+        }
+        return true;
+    }
+}
+
+public partial class Button : Selectable {
+    public class ButtonClickedEvent : UnityEvent {}
+    public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    internal void OnCloned() { onClick = new ButtonClickedEvent(); }
+}
+
+public partial class Slider : Selectable {
+    public class SliderEvent : UnityEvent<float> {}
+    float min = 0f, max = 1f, val;
+    bool whole;
+    public RectTransform fillRect { get; set; }
+    public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+    public float minValue { get => min; set { min = value; Set(val, true); } }
+    public float maxValue { get => max; set { max = value; Set(val, true); } }
+    public bool wholeNumbers { get => whole; set { whole = value; Set(val, true); } }
+    public float value { get => Clamp(val); set => Set(value, true); }
+
+    float Clamp(float v) {
+        v = Mathf.Clamp(v, min, max);
+        return whole ? Mathf.Round(v) : v;
+    }
+    void Set(float input, bool notify) {
+        float v = Clamp(input);
+        if (val == v) return;
+        val = v;
+        if (notify) onValueChanged.Invoke(v);
+    }
+    internal void OnCloned() { onValueChanged = new SliderEvent(); }
+}
+
+
+public partial class LayoutElement : UnityEngine.Behaviour {
+    public float preferredWidth { get; set; } = -1; public float preferredHeight { get; set; } = -1;
+    public float flexibleWidth { get; set; } = -1; public float flexibleHeight { get; set; } = -1;
+}
+
+public partial class BaseMeshEffect : UnityEngine.Behaviour {
+    public bool IsActive() => enabled && gameObject.activeInHierarchy;
+    protected virtual void OnRectTransformDimensionsChange() {}
+}
+
+public partial class Shadow : BaseMeshEffect {
+    public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
+    public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
+
+    // Appends an unchanged copy of verts[start..end) and turns the originals into the shadow: moved by (x, y), coloured.
+    protected void ApplyShadowZeroAlloc(List<UIVertex> verts, Color32 color, int start, int end, float x, float y) {
+        for (int i = start; i < end; i++) {
+            var v = verts[i];
+            verts.Add(v);
+            var p = v.position; p.x += x; p.y += y; v.position = p;
+            var c = color;
+            c.a = (byte)(c.a * verts[i].color.a / 255);
+            v.color = c;
+            verts[i] = v;
+        }
+    }
+}
+
+public struct UIVertex {
+    public Vector3 position;
+    public Vector3 normal;
+    public Color32 color;
+    public Vector2 uv0;
+}
+
+public partial class VertexHelper {
+    List<UIVertex> verts = new List<UIVertex>();
+    List<int> indices = new List<int>();
+
+    public VertexHelper() {}
+    public VertexHelper(Mesh m) {
+        verts.AddRange(m.uiVertices);
+        indices.AddRange(m.uiIndices);
+    }
+
+    public int currentVertCount => verts.Count;
+    public void Clear() { verts.Clear(); indices.Clear(); }
+    public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
+    public void SetUIVertex(UIVertex vertex, int i) => verts[i] = vertex;
+
+    // the triangle list: one vertex per index
+    public void GetUIVertexStream(List<UIVertex> stream) {
+        stream.Clear();
+        foreach (int i in indices) stream.Add(verts[i]);
+    }
+    public void AddUIVertexTriangleStream(List<UIVertex> stream) {
+        int first = verts.Count;
+        verts.AddRange(stream);
+        for (int i = 0; i < stream.Count; i++) indices.Add(first + i);
+    }
+    public void FillMesh(Mesh mesh) {
+        mesh.uiVertices = new List<UIVertex>(verts);
+        mesh.uiIndices = new List<int>(indices);
+    }
+}
+}

@@ -1,0 +1,25 @@
+// Starts a scene of the example as the user would, with the save folder in a fresh temporary directory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Game
+{
+    public static List<string> Log = new List<string>();
+
+    /// <summary>Starts the scene; keep=true keeps the save folder of the previous start (a second run of the game).</summary>
+    public static Driver Start(string scene, bool keep = false)
+    {
+        if (!keep || Host.PersistentDataPath == null)
+            Host.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        string path = Host.PersistentDataPath;
+        Log.Clear();
+        var d = new Driver { Output = Log.Add };
+        d.Start(scene, path);
+        return d;
+    }
+}

@@ -83,7 +83,7 @@ public class Item : MonoBehaviour,IDragHandler,IEventSystemHandler,IPointerDownH
 			{
 				Debug.Log("Check buy");
 				invo.me.money-=loot.cost;
-				invo.me.Info2("buy"+loot.rname+" for +"+loot.sell);
+				invo.me.Info2("buy"+loot.rname+" for +"+loot.cost);
 				invo.me.son_sell.Play();
 				drop.refresh();
 				if(placeholder!=null) Destroy(placeholder);

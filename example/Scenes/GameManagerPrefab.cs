@@ -20,13 +20,15 @@ public static partial class Scenes
             g.car = new List<GameManager.Stuff> { Stuff("Red car", 0, true, "car0"), Stuff("Blue car", 1, false, "car1"), Stuff("Gold car", 2, false, "car2") };
             g.perso = new List<GameManager.Stuff> { Stuff("Knight", 0, true, "hero0"), Stuff("Archer", 1, false, "hero1"), Stuff("Mage", 2, false, "hero2") };
             g.weapon = new List<GameManager.Stuff> { Stuff("Sword", 0, true, "weapon0"), Stuff("Bow", 1, false, "weapon1"), Stuff("Staff", 2, false, "weapon2") };
-            g.lvl = new List<int>(new int[LevelCount + 1]);
-            g.lvl_star = new List<int>(new int[LevelCount + 1]);
+            g.lvl = new List<int>(new int[LevelCount * LevelCount + 1]);
+            g.lvl_star = new List<int>(new int[LevelCount * LevelCount + 1]);
             g.LevelTable = new[] { "Level1" };
             g.pub_type = new List<Adztype> { Adztype.admob, Adztype.unity };
             g.draw_bonus = true;
             g.can_quit = true;
             g.inapp = true;
+            g.image_splash = new Sprite { name = "splash" };
+            g.image_money = new Sprite { name = "money" };
             set?.Invoke(g);
         });
         Host.RegisterResource("GameManager", gm);

@@ -1,5 +1,6 @@
-// The Menu scene, as the Unity project holds it.
-using System.Collections.Generic;
+// The Menu scene (cars and the level grid), its variants Map (the grid in pre-select mode), Shop (heroes) and Weapons,
+// as the Unity project holds them.
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,13 +23,29 @@ public static partial class Scenes
         return bt;
     }
 
-    [Scene("Menu")]
-    static void MenuScene()
+    static T Parse<T>(string s) => (T)Enum.Parse(typeof(T), s);
+
+    /// <summary>A stat bar: a Slider whose fillRect is its Fill image, read by Slider_Help.</summary>
+    static void StatSlider(string name, GameObject parent, string doo)
     {
+        GameObject go = Go(name, parent);
+        Slider s = Add<Slider>(go, x => x.maxValue = 10);
+        GameObject fill = Go("Fill", go);
+        s.fillRect = Add<RectTransform>(fill);
+        Add<Image>(fill);
+        Add<Slider_Help>(go, h => h.doo = Parse<Slider_Help.Do>(doo));
+    }
+
+    [Scene("Menu", "Map", "Shop", "Weapons")]
+    static void MenuScene(string scene)
+    {
+        string kind = scene == "Shop" ? "perso" : scene == "Weapons" ? "weapon" : "car";
         Add<CheckGameManager>(Go("CheckGameManager"));
         Camera(new Vector3(0, 1, -10));
         GameObject canvas = Go("Canvas");
         Add<Canvas>(canvas);
+        Add<SlashScreen>(Go("Splash", canvas)).gameObject.AddComponent<Image>();
+        Add<Image_help>(Go("img_money", canvas), h => h.doo = Image_help.Do.Money).gameObject.AddComponent<Image>();
         GameObject map = Go("Map");
         GameObject pose = Go("pose", new Vector3(0, 0, 5));
 
@@ -38,31 +55,38 @@ public static partial class Scenes
         GameObject start = Go("Start", canvas);
         GameObject inapp = Bouton("BuyInapp", canvas, bouton.Do.BuyInapp).gameObject;
         Bouton("Buy_all", canvas, bouton.Do.Buy_all);
-        foreach (Menu.Boost_type t in new[] { Menu.Boost_type.atk, Menu.Boost_type.def, Menu.Boost_type.speed, Menu.Boost_type.nitro })
-            Bouton("Boost_" + t, canvas, bouton.Do.Boost, bouton.Make.boost).Boost_type = t;
+        foreach (string s in new[] { "Menu", "Shop", "Weapons", "WorldMap" })
+            if (s != scene) Bouton(s, canvas, bouton.Do.GoToThisLevel);
+        if (kind != "weapon")
+            foreach (Menu.Boost_type t in new[] { Menu.Boost_type.atk, Menu.Boost_type.def, Menu.Boost_type.speed, Menu.Boost_type.nitro })
+            {
+                Bouton("Boost_" + t, canvas, bouton.Do.Boost, bouton.Make.boost).Boost_type = t;
+                Label("txt_" + t, canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>(kind + "_" + t);
+                StatSlider("slider_" + t, canvas, kind + "_" + t);
+            }
 
         Label("txt_money", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Money;
         Label("txt_gemme", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Gemme;
-        Label("txt_cost", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.cost_car;
-        Label("txt_name", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.name_car;
-        Label("txt_speed", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.car_speed;
-        Label("txt_nitro", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.car_nitro;
+        Label("txt_gold_bonus", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.gold_bonus;
+        Label("txt_cost", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>("cost_" + kind);
+        Label("txt_name", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>("name_" + kind);
         Text loading = Label("txt_loading", canvas);
 
-        Add<Menu>(Go("Menu"), m =>
+        Menu menu = Add<Menu>(Go("MenuManager"), m =>
         {
-            m.buy_car = true; m.create_item = true; m.create_menu = true; m.AutoCount_Page = true;
+            m.buy_car = kind == "car"; m.buy_perso = kind == "perso"; m.buy_weapon = kind == "weapon";
+            m.create_item = true; m.create_menu = kind == "car"; m.menu_pre_select_level = scene == "Map"; m.AutoCount_Page = true;
             m.Create_lvl = LevelCount; m.Cost = 1000;
             m.obj_bouton = LevelButtonPrefab(); m.Map = map; m.pose = pose.transform;
             m.bt_buy = buy; m.bt_start = start; m.bt_inapp = inapp; m.txt_loading = loading;
             m.son_click = Sound("son_click", canvas); m.son_buy = Sound("son_buy", canvas); m.son_cant_buy = Sound("son_cant_buy", canvas);
         });
-    }
-
-    [Scene("Level1")]
-    static void LevelPlaceholder()
-    {
-        Add<CheckGameManager>(Go("CheckGameManager"));
-        Camera(new Vector3(0, 1, -10));
+        GameObject save = Go("Save", canvas);
+        Add<Image>(save);
+        Add<Button>(save).onClick.AddListener(menu.save_and_pub);
+        GameObject mute = Go("Sound_off", canvas);
+        Add<Image>(mute);
+        Add<Button>(mute);
+        Add<Use>(mute, u => { u.Onwork = Use.Work.OnClick; u.Musique = 2; });
     }
 }

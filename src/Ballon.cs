@@ -125,7 +125,7 @@ public class Ballon : MonoBehaviour {
 				}
 			}
 			if(Other.tag == "out") {
-				sport.me.resest();
+				sport.me.StartCoroutine("resest");
 			}
 
 			if(Other.transform.transform.gameObject.GetComponent<Basic_anim>() != null) {

@@ -806,9 +806,8 @@ public class Basic_anim : MonoBehaviour
 
 
 
-        // This cast has no layer mask, so it can hit the character's own collider. The direction
-        // passed is a position, not a pure down vector.
-        if (Physics.Raycast(transform.position + (transform.up * 5), transform.position - (transform.up * 5), out hit, 100))
+        // This cast has no layer mask, so it can hit the character's own collider.
+        if (Physics.Raycast(transform.position + (transform.up * 5), -transform.up, out hit, 100))
         {
             hit_ground_distance = hit.distance;
 

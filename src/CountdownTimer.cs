@@ -89,9 +89,9 @@ public class CountdownTimer : MonoBehaviour
 
 	public void PauseTimer(bool p_pause)
 	{
-		// Passing true resumes the timer. Every call adds the total to the score, whatever the
+		// Passing true pauses the timer. Every call adds the total to the score, whatever the
 		// flag.
-		m_startTimer = p_pause;
+		m_startTimer = !p_pause;
 		easy.me.score += (int)m_totalmiliseconds;
 	}
 

@@ -73,7 +73,7 @@ public class Ending : MonoBehaviour {
 		// Reveals stars 1 to 5, 0.15 s apart, up to the level's stored count.
 		for (int i = 1; i < 6; i++) {
 			yield return new WaitForSeconds (0.15f);
-			if (GameManager.me.lvl_star [GameManager.me.inlevel]>=i){
+			if (GameManager.me.lvl_star [GameManager.me.inlevel % GameManager.me.lvl_star.Count]>=i){
 				this.Audio_star.Play ();
 				this.GStar.change (i);
 			}
@@ -156,7 +156,7 @@ public class Ending : MonoBehaviour {
 
 
 
-			if (GameManager.me.lvl [GameManager.me.inlevel] == 0 ) {
+			if (GameManager.me.lvl [GameManager.me.inlevel % GameManager.me.lvl.Count] == 0 ) {
 				fin_score	.text = base_text + "\n" + score + "\n";
 			} else {
 				fin_score	.text = base_text + "\n" + score + "\nBest: " + GameManager.me.lvl [GameManager.me.inlevel%GameManager.me.lvl.Count];

@@ -30,10 +30,11 @@ public class Level_Generateur : MonoBehaviour
 		lvl.lvl[num_final_boss].boss = true;
 		lvl.lvl[num_final_boss].obj = Obj_boss[Random.Range(0 , Obj_boss.Count)];
 		lvl.lvl[num_final_boss].life *=2;
+		lvl.InvokeRepeating("repeat", 1f, 1f);
 	}
 
 	void Start () {
-        
+        go();
 	}
  
  

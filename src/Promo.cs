@@ -26,7 +26,7 @@ public class Promo : MonoBehaviour, IPointerDownHandler
     public bool hasNetwork = true;
 
 
-    private string ServerPath = "http://promo.example/adz/_call.php?game=";
+    public string ServerPath = "http://promo.example/adz/_call.php?game=";
 
 
     // Use this for initialization

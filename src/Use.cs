@@ -362,7 +362,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
     {
     }
 
-    public void Set_Iam(int i)
+    public void Set_iam(int i)
     {
         iam = i;
     }

@@ -465,7 +465,7 @@ public class easy : MonoBehaviour
     public void Create_Perso(int iam_int)
     {
         GameObject create = pozRespawn[0];
-        GameObject temp = Instantiate(GameManager.me.perso[GameManager.me.incar].iam,
+        GameObject temp = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam,
         create.transform.position, create.transform.rotation) as GameObject;
         temp.SetActive(true);
         if (temp.GetComponentInChildren<Basic_anim>() != null)
@@ -622,7 +622,7 @@ public class easy : MonoBehaviour
         if (gesture.pickedObject != null)
         {
             if (send_hit)
-                gesture.pickedObject.SendMessage("hitme", SendMessageOptions.DontRequireReceiver);
+                gesture.pickedObject.SendMessage("hitme", Random.Range(1, 5), SendMessageOptions.DontRequireReceiver);
             PickObj = gesture.pickedObject;
         }
 
@@ -922,7 +922,7 @@ public class easy : MonoBehaviour
         GameManager.me.money = 0;
 
 
-        if (life <= 0)
+        if (scriptplayer.life <= 0)
         {
             player.GetComponent<Animator>().Play("dead");
             bot_cow.GetComponent<Animator>().Play("hit");
@@ -1010,7 +1010,7 @@ public class easy : MonoBehaviour
         cam.SetActive(true);
         menu_player.SetActive(true);
         // Food runs every 30 s while in game; outgame cancels it.
-        scriptplayer.InvokeRepeating("Food", 30, 30);
+        scriptplayer.basic.InvokeRepeating("Food", 30, 30);
     }
 
 
@@ -1020,7 +1020,7 @@ public class easy : MonoBehaviour
         cam.SetActive(false);
         menu_player.SetActive(false);
         invo.me.TryOpen();
-        scriptplayer.CancelInvoke("Food");
+        scriptplayer.basic.CancelInvoke("Food");
     }
 
 

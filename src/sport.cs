@@ -243,7 +243,7 @@ public class sport : MonoBehaviour
 
         // A pass travels at half the speed of a shot (1.5 against 3), along the direction the
         // passer now faces.
-        ball.velo = controler.transform.forward * 1.5f;
+        ball.rig.velocity = controler.transform.forward * 1.5f;
         ball.Pass();
 
         controler.GetComponent<SphereCollider>().enabled = false;
@@ -271,7 +271,7 @@ public class sport : MonoBehaviour
             goal = equip[0].goal;
         }
         controler.lookme(goal.gameObject);
-        ball.velo = controler.transform.forward * 3f;
+        ball.rig.velocity = controler.transform.forward * 3f;
         ball.Shoot();
         controler.GetComponent<SphereCollider>().enabled = false;
         StartCoroutine("after_shoot", controler.GetComponent<SphereCollider>());

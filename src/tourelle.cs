@@ -67,7 +67,7 @@ public class tourelle : MonoBehaviour
         if (Target != null)
         {
             action.after_hit();
-            Target.SendMessage("takedmg_direct2", 1, SendMessageOptions.DontRequireReceiver);
+            Target.SendMessage("takedmg_direct", 1, SendMessageOptions.DontRequireReceiver);
             Invoke("aftershoot", UnityEngine.Random.Range(0.75f, 1.5f));
         }
     }

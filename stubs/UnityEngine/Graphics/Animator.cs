@@ -36,9 +36,10 @@ public partial class AnimatorOverrideController : RuntimeAnimatorController {
 }
 
 public partial class Animator : Behaviour {
-    // A state the host defined: length in seconds, optional next state once normalizedTime passes 1, attached behaviours.
+    // A state the host defined: length in seconds, optional next state once normalizedTime passes 1, attached behaviours,
+    // optional bool `when` that enters it from any other state while the bool is set (an Any State transition).
     class State {
-        public string name; public float length = 1f; public string next;
+        public string name; public float length = 1f; public string next, when;
         public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
     }
 
@@ -77,10 +78,10 @@ public partial class Animator : Behaviour {
     }
 
     // ---- host side ----
-    public void AddState(string name, float length = 1f, string next = null) {
+    public void AddState(string name, float length = 1f, string next = null, string when = null) {
         name = Strip(name);
         if (!states.TryGetValue(name, out var s)) { s = new State { name = name }; states[name] = s; }
-        s.length = length > 0 ? length : 1f; s.next = next == null ? null : Strip(next);
+        s.length = length > 0 ? length : 1f; s.next = next == null ? null : Strip(next); s.when = when;
         firstState ??= name;
     }
     public void AddStateBehaviour(string stateName, StateMachineBehaviour b) => GetState(Strip(stateName)).behaviours.Add(b);
@@ -149,6 +150,7 @@ public partial class Animator : Behaviour {
 
     void Update() {
         if (current == null && firstState != null) { current = states[firstState]; stateTime = 0f; }
+        foreach (var w in states.Values) if (w.when != null && w != current && GetBool(w.when)) { current = w; stateTime = 0f; break; }
         Settle();
         if (current == null) return;
         float before = stateTime / current.length;
@@ -171,7 +173,7 @@ public partial class Animator : Behaviour {
         var root = transform.root;
         foreach (var kv in o.bones) d.bones[kv.Key] = kv.Value == null ? null : (FindClone(root, kv.Value) ?? kv.Value);
         foreach (var kv in o.states) {
-            var s = new State { name = kv.Value.name, length = kv.Value.length, next = kv.Value.next };
+            var s = new State { name = kv.Value.name, length = kv.Value.length, next = kv.Value.next, when = kv.Value.when };
             foreach (var b in kv.Value.behaviours) s.behaviours.Add(Object.Instantiate(b));
             d.states[kv.Key] = s;
         }

@@ -19,7 +19,8 @@ public partial class Graphic : UnityEngine.Behaviour {}
 public partial class Text : Graphic {} public partial class Image : Graphic {} public partial class RawImage : Graphic {}
 public partial class Selectable : UnityEngine.Behaviour {} public partial class Button : Selectable {} public partial class Slider : Selectable {}
 public partial class LayoutElement : UnityEngine.Behaviour {}
-public partial class BaseMeshEffect : UnityEngine.Behaviour { protected virtual void Awake(){} protected virtual void OnEnable(){} public virtual void ModifyMesh(VertexHelper v){} public virtual void ModifyMesh(UnityEngine.Mesh m){} }
+public partial class BaseMeshEffect : UnityEngine.Behaviour { protected virtual void Awake(){} protected virtual void OnEnable(){ GetComponent<Text>()?.Rebuild(); } public virtual void ModifyMesh(VertexHelper v){}
+  public virtual void ModifyMesh(UnityEngine.Mesh m){ using (var vh = new VertexHelper(m)) { ModifyMesh(vh); vh.FillMesh(m); } } }
 public partial class Shadow : BaseMeshEffect {} public partial class VertexHelper : System.IDisposable { public void Dispose(){} }
 }
 namespace UnityEngine.EventSystems {

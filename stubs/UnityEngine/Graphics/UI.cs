@@ -13,7 +13,19 @@ public class TextGenerator {
 }
 
 public partial class Text : Graphic {
-    public virtual string text { get; set; } = "";
+    string s = "";
+    public virtual string text { get => s; set { value ??= ""; if (s == value) return; s = value; Rebuild(); } }
+    // host: the mesh of the last rebuild (Unity's CanvasRenderer holds it): a 10x10 quad per character, centred,
+    // passed through the object's mesh effects as Graphic's rebuild does.
+    public Mesh mesh { get; private set; }
+    internal void Rebuild() {
+        var quads = new List<UIVertex>();
+        for (int i = 0; i < s.Length; i++)
+            foreach (var (x, y) in new[] { (0, 0), (0, 10), (10, 10), (10, 10), (10, 0), (0, 0) })
+                quads.Add(new UIVertex { position = new Vector3(10 * i - 5 * s.Length + x, y, 0), color = color });
+        var vh = new VertexHelper(); vh.AddUIVertexTriangleStream(quads); vh.FillMesh(mesh = new Mesh());
+        foreach (var e in GetComponents<BaseMeshEffect>()) if (e.IsActive()) e.ModifyMesh(mesh);
+    }
     public bool resizeTextForBestFit { get; set; }
     public int resizeTextMaxSize { get; set; } = 40;
     public TextGenerator cachedTextGenerator { get; } = new TextGenerator();
@@ -49,7 +61,10 @@ public partial class Button : Selectable {
     internal void OnCloned() { onClick = new ButtonClickedEvent(); }
 }
 
-public partial class Slider : Selectable {
+public partial class Slider : Selectable, EventSystems.IPointerDownHandler, EventSystems.IDragHandler {
+    // The pointer sets the value along the track (Unity's default slider: 160 px wide, centred on the object).
+    public void OnPointerDown(EventSystems.PointerEventData e) => OnDrag(e);
+    public void OnDrag(EventSystems.PointerEventData e) { if (IsInteractable()) value = Mathf.Lerp(min, max, (e.position.x - transform.position.x) / 160f + 0.5f); }
     public class SliderEvent : UnityEvent<float> {}
     float min = 0f, max = 1f, val;
     bool whole;

@@ -165,8 +165,8 @@ public partial class Rigidbody2D : Component {
 
 public partial class Collision {
   public Collider collider { get; internal set; }
-  public GameObject gameObject => collider.gameObject;
-  public Transform transform => collider.transform;
+  public GameObject gameObject => collider.attachedRigidbody != null ? collider.attachedRigidbody.gameObject : collider.gameObject;   // the body's object, as Unity's
+  public Transform transform => gameObject.transform;
   public ContactPoint[] contacts { get; internal set; }
 }
 

@@ -1,0 +1,77 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ShooterTests
+{
+    static bot[] Bots() => Object.FindObjectsOfType<bot>();
+
+    static string TapOn(GameObject go)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+        return "tap " + (int)p.x + " " + (int)p.y;
+    }
+
+    [Fact]
+    public void Tapped_weapon_kills_the_wave_for_loot_and_score_and_the_boss_ends_the_level()
+    {
+        Driver d = Game.Start("Shooter");
+        Random.InitState(1);
+        d.Do("wait 2");
+        bot[] wave = Bots();
+        Assert.Equal(3, wave.Length);
+        float x = wave[0].transform.position.x;
+        d.Do("wait 0.5");
+        Assert.True(wave[0].transform.position.x < x);
+        d.Do("tap 584 360");
+        d.Do("wait 3");
+        Assert.Empty(Bots().Where(b => !b.boss));
+        Assert.Equal(3, Object.FindObjectsOfType<Transform>().Count(t => t.name.StartsWith("loot")));
+        Assert.Equal(30, easy.me.score);
+        Assert.Contains("[Canvas/txt_score] 30", Game.Log);
+        d.Do("wait 3");
+        bot boss = Assert.Single(Bots());
+        Assert.True(boss.boss);
+        d.Do("wait 3");
+        d.Do(TapOn(boss.gameObject));
+        d.Do("wait 1");
+        Assert.True(boss == null);
+        Assert.True(easy.me.score >= 40);
+        Assert.True(easy.me.isfinish);
+        Assert.NotNull(Object.FindObjectOfType<Ending>());
+    }
+
+    [Fact]
+    public void Generated_waves_grow_end_on_a_doubled_boss_and_come_only_when_the_last_is_gone()
+    {
+        Driver d = Game.Start("Shooter");
+        Level level = Object.FindObjectOfType<Level>();
+        Level_Generateur gen = Object.FindObjectOfType<Level_Generateur>();
+        Assert.Equal(3, level.lvl.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.False(level.lvl[i].boss);
+            Assert.Same(gen.obj[0], level.lvl[i].obj);
+            Assert.Equal(i + 1, level.lvl[i].count);
+        }
+        Assert.True(level.lvl[2].boss);
+        Assert.Same(gen.Obj_boss[0], level.lvl[2].obj);
+        Assert.Equal(2, level.lvl[2].life);
+        Assert.True(level.lvl[0].time < level.lvl[1].time && level.lvl[1].time < level.lvl[2].time);
+
+        d.Do("wait 2");
+        Assert.Equal(1, level.count);
+        Assert.Equal(level.lvl[1].count + 1, Bots().Length);
+        d.Do("wait 3");
+        Assert.Equal(1, level.count);
+        foreach (bot b in Bots()) Object.Destroy(b.gameObject);
+        d.Do("wait 1.1");
+        Assert.Equal(2, level.count);
+        bot boss = Assert.Single(Bots());
+        Assert.Equal(level.lvl[2].life + GameManager.me.inlevel, boss.life);
+        Object.Destroy(boss.gameObject);
+        d.Do("wait 2");
+        Assert.Equal(2, level.count);
+        Assert.Empty(Bots());
+    }
+}

@@ -2,9 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A unit's label (evo.me.Canvas_unit, made by unit.create_gui): kept on screen over worldObject.
-/// unit writes txt_star (atk), txt_life (vie) and txt_def (def) each frame. The label goes when
-/// its unit is destroyed.
+/// A unit's label (evo.me.Canvas_unit, made by unit.create_gui), kept on screen over worldObject;
+/// unit writes txt_star (atk), txt_life (vie) and txt_def (def). It goes with its unit.
 /// </summary>
 public class WorldPositionUI : MonoBehaviour
 {
@@ -17,16 +16,9 @@ public class WorldPositionUI : MonoBehaviour
 	{
 		if (worldObject == null)
 		{
-			// Set once, then destroyed: the unit merged or died without taking its label.
-			if ((object)worldObject != null)
-			{
-				Destroy(gameObject);
-			}
+			Destroy(gameObject);
 			return;
 		}
-		if (Camera.main != null)
-		{
-			transform.position = Camera.main.WorldToScreenPoint(worldObject.transform.position);
-		}
+		transform.position = Camera.main.WorldToScreenPoint(worldObject.transform.position);
 	}
 }

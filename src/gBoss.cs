@@ -1,15 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// The dino boss of evo (evo.me.bigboss). unit.goatk takes vie down by the dino's atk less def
-/// and the dino loses the boss's atk less its own def; at vie 0 it calls dead, which wins and
-/// ends the level.
+/// The dino boss (evo.me.bigboss): unit.goatk trades vie by the atk/def rule; at vie 0 it calls
+/// dead, which wins and ends the level.
 /// </summary>
 public class gBoss : MonoBehaviour
 {
-	public int vie = 100;
-	public int def = 1;
-	public int atk = 1;
+	public int vie;
+	public int def;
+	public int atk;
 
 	public void dead()
 	{

@@ -240,6 +240,10 @@ public class rpg : MonoBehaviour {
 			// reached.
 			if (transform.position == tete) {
 				iplay = false;
+				// Arrived: shoots one of the enemies found next to this block by move (mijump shot).
+				target_all.RemoveAll (t => t.dead);
+				if (target_all.Count != 0)
+					shoot (target_all);
 			} 
 			
 			Vector3 copieTarget = calcul_velocity; 					//Besoin de la ROTATION

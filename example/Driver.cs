@@ -67,8 +67,8 @@ public class Driver
                     Host.SetKey(k, false); Host.Run(0.1f);
                     break;
                 }
-            case "hold": ETCInput.SetButton(w[1], true); Host.Run(0.1f); break;
-            case "release": ETCInput.SetButton(w[1], false); Host.Run(0.1f); break;
+            case "hold": ETCInput.SetButton(w[1], true); Host.SetButton(w[1], true); Host.Run(0.1f); break;
+            case "release": ETCInput.SetButton(w[1], false); Host.SetButton(w[1], false); Host.Run(0.1f); break;
             case "axis": Host.SetAxis(w[1], F(w[2])); ETCInput.SetAxis(w[1], F(w[2])); Host.Run(0.1f); break;
             case "wait": Host.Run(F(w[1])); break;
             default: Output("Unknown command. " + Help); return true;

@@ -76,4 +76,22 @@ public class ShopTests
         Assert.Equal(money, GameManager.me.money);
         Assert.Equal("Bow", GameObject.Find("txt_name").GetComponent<Text>().text);
     }
+
+    [Fact]
+    public void A_paid_purchase_unlocks_the_item_of_its_sku_and_new_all_unlocks_everything()
+    {
+        Driver d = Game.Start("Weapons");
+        GameBillingManagerExample.TestPurchasesSucceed = true;
+        try
+        {
+            d.Do("click Droite");
+            d.Do("click BuyInapp");
+            Assert.True(GameManager.me.weapon[1].igot);
+            Assert.False(GameManager.me.weapon[2].igot);
+            d.Do("click Buy_all");
+            Assert.True(GameManager.me.weapon[2].igot && GameManager.me.car[2].igot && GameManager.me.perso[2].igot);
+            Assert.Equal(999999, GameManager.me.money);
+        }
+        finally { GameBillingManagerExample.TestPurchasesSucceed = false; }
+    }
 }

@@ -11,7 +11,6 @@ public static class ETCInput
 
     public static bool GetButton(string name) => buttons.TryGetValue(name, out var b) && b.pressed;
     public static bool GetButtonDown(string name) => buttons.TryGetValue(name, out var b) && b.down;
-    public static bool GetButtonUp(string name) => buttons.TryGetValue(name, out var b) && b.up;
     public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
 
     /// <summary>Host: holds or releases the virtual button; GetButtonDown/Up are true during the next frame.</summary>

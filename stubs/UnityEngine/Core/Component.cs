@@ -16,31 +16,13 @@ public partial class Component : Object {
   public bool CompareTag(string t) => _gameObject.tag == t;
 
   public T GetComponent<T>() => _gameObject.GetComponent<T>();
-  public Component GetComponent(Type type) => _gameObject.GetComponent(type);
-  public Component GetComponent(string type) => _gameObject.GetComponent(type);
   public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
-  public Component[] GetComponents(Type type) => _gameObject.GetComponents(type);
   public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
-  public T GetComponentInChildren<T>(bool includeInactive) => _gameObject.GetComponentInChildren<T>(includeInactive);
-  public Component GetComponentInChildren(Type type) => _gameObject.GetComponentInChildren(type);
   public T[] GetComponentsInChildren<T>() => _gameObject.GetComponentsInChildren<T>();
-  public T[] GetComponentsInChildren<T>(bool includeInactive) => _gameObject.GetComponentsInChildren<T>(includeInactive);
-  public Component[] GetComponentsInChildren(Type type) => _gameObject.GetComponentsInChildren(type);
   public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
-  public Component GetComponentInParent(Type type) => _gameObject.GetComponentInParent(type);
 
-  public void SendMessage(string methodName) => _gameObject.SendMessage(methodName);
-  public void SendMessage(string methodName, object value) => _gameObject.SendMessage(methodName, value);
-  public void SendMessage(string methodName, SendMessageOptions options) => _gameObject.SendMessage(methodName, options);
-  public void SendMessage(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessage(methodName, value, options);
-  public void BroadcastMessage(string methodName) => _gameObject.BroadcastMessage(methodName);
-  public void BroadcastMessage(string methodName, object parameter) => _gameObject.BroadcastMessage(methodName, parameter);
   public void BroadcastMessage(string methodName, SendMessageOptions options) => _gameObject.BroadcastMessage(methodName, options);
   public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => _gameObject.BroadcastMessage(methodName, parameter, options);
-  public void SendMessageUpwards(string methodName) => _gameObject.SendMessageUpwards(methodName);
-  public void SendMessageUpwards(string methodName, object value) => _gameObject.SendMessageUpwards(methodName, value);
-  public void SendMessageUpwards(string methodName, SendMessageOptions options) => _gameObject.SendMessageUpwards(methodName, options);
-  public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => _gameObject.SendMessageUpwards(methodName, value, options);
 }
 
 public partial class Behaviour : Component {
@@ -60,7 +42,6 @@ public partial class MonoBehaviour : Behaviour {
   public void InvokeRepeating(string methodName, float time, float repeatRate) => Scheduler.AddInvoke(this, methodName, time, repeatRate);
   public void CancelInvoke() => Scheduler.invokes.RemoveAll(i => i.owner == (object)this);
   public void CancelInvoke(string methodName) => Scheduler.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
-  public bool IsInvoking() => Scheduler.invokes.Any(i => i.owner == (object)this);
   public bool IsInvoking(string methodName) => Scheduler.invokes.Any(i => i.owner == (object)this && i.method == methodName);
 
   // ---- coroutines ----
@@ -73,9 +54,6 @@ public partial class MonoBehaviour : Behaviour {
     return e is null ? null : Scheduler.Start(this, e, methodName);
   }
   public void StopCoroutine(string methodName) { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this && c.methodName == methodName) c.done = true; }
-  public void StopCoroutine(IEnumerator routine) { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this && c.root == routine) c.done = true; }
-  public void StopCoroutine(Coroutine routine) { if (routine is not null && routine.owner == (object)this) routine.done = true; }
-  public void StopAllCoroutines() { foreach (var c in Scheduler.coroutines) if (c.owner == (object)this) c.done = true; }
 }
 
 public partial class ScriptableObject : Object {

@@ -15,9 +15,6 @@ public partial class GameObject : Object {
 
   public GameObject() : this("New Game Object") {}
   public GameObject(string name) : this(name, false) {}
-  public GameObject(string name, params Type[] components) : this(name, false) {
-    foreach (var t in components) AddComponent(t);
-  }
   internal GameObject(string name, bool asset, Type transformType = null) {
     _name = name;
     isAssetRoot = asset;
@@ -73,12 +70,7 @@ public partial class GameObject : Object {
     foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
     return null;
   }
-  public Component GetComponent(string type) {
-    foreach (var c in components) if (!c.destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-    return null;
-  }
   public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-  public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 
   internal IEnumerable<GameObject> SelfAndDescendants(bool includeInactive) {
     if (!includeInactive && !activeInHierarchy) yield break;
@@ -92,15 +84,8 @@ public partial class GameObject : Object {
     foreach (var g in SelfAndDescendants(includeInactive)) { var c = g.GetComponent<T>(); if (c != null) return c; }
     return default;
   }
-  public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-  public Component GetComponentInChildren(Type type, bool includeInactive) {
-    foreach (var g in SelfAndDescendants(includeInactive)) { var c = g.GetComponent(type); if (c is not null) return c; }
-    return null;
-  }
   public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
   public T[] GetComponentsInChildren<T>(bool includeInactive) => SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
-  public Component[] GetComponentsInChildren(Type type) => GetComponentsInChildren(type, false);
-  public Component[] GetComponentsInChildren(Type type, bool includeInactive) => SelfAndDescendants(includeInactive).SelectMany(g => g.GetComponents(type)).ToArray();
 
   public T GetComponentInParent<T>() {
     for (var t = _transform; t is not null; t = t.parent) {
@@ -108,13 +93,6 @@ public partial class GameObject : Object {
       var c = t.gameObject.GetComponent<T>(); if (c != null) return c;
     }
     return default;
-  }
-  public Component GetComponentInParent(Type type) {
-    for (var t = _transform; t is not null; t = t.parent) {
-      if (!t.gameObject.activeInHierarchy) continue;
-      var c = t.gameObject.GetComponent(type); if (c is not null) return c;
-    }
-    return null;
   }
 
   // ---- finding ----
@@ -131,32 +109,20 @@ public partial class GameObject : Object {
     }
     return null;
   }
-  public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
   public static GameObject FindGameObjectWithTag(string tag) => Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);
   public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 
   // ---- messages ----
   public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-  public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
   public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
   public void SendMessage(string methodName, object value, SendMessageOptions options) {
     bool got = Engine.Message(this, methodName, value);
     Engine.CheckReceiver(got, methodName, options);
   }
-  public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-  public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
   public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
   public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) {
     bool got = false;
     foreach (var g in SelfAndDescendants(false).ToList()) got |= Engine.Message(g, methodName, parameter);
-    Engine.CheckReceiver(got, methodName, options);
-  }
-  public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-  public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-  public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
-  public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) {
-    bool got = false;
-    for (var t = _transform; t is not null; t = t.parent) got |= Engine.Message(t.gameObject, methodName, value);
     Engine.CheckReceiver(got, methodName, options);
   }
 }

@@ -22,17 +22,11 @@ public static class Input {
   }
   internal static void Clear() { held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear(); axes.Clear(); mouse = Vector3.zero; }
 
-  public static bool GetKey(KeyCode key) => held.Contains(K(key)) || down.Contains(K(key));
   public static bool GetKeyDown(KeyCode key) => down.Contains(K(key));
-  public static bool GetKeyUp(KeyCode key) => up.Contains(K(key));
   public static bool GetButton(string buttonName) => held.Contains(B(buttonName)) || down.Contains(B(buttonName));
-  public static bool GetButtonDown(string buttonName) => down.Contains(B(buttonName));
-  public static bool GetButtonUp(string buttonName) => up.Contains(B(buttonName));
   public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) ? v : 0f;
   public static float GetAxisRaw(string axisName) => GetAxis(axisName);
   public static bool GetMouseButton(int button) => button == 0 && (held.Contains(Mouse0) || down.Contains(Mouse0));
-  public static bool GetMouseButtonDown(int button) => button == 0 && down.Contains(Mouse0);
-  public static bool GetMouseButtonUp(int button) => button == 0 && up.Contains(Mouse0);
   public static Vector3 mousePosition => mouse;
 
   internal static void SetKey(KeyCode key, bool isDown) => Set(K(key), isDown);

@@ -33,14 +33,9 @@ public partial class Object {
   // ---- Instantiate ----
   public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null, false);
   public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation, null, false);
-  public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, position, rotation, parent, true);
-  public static Object Instantiate(Object original, Transform parent) => Cloner.Clone(original, null, null, parent, false);
-  public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Clone(original, null, null, parent, instantiateInWorldSpace);
   public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, null, null, false);
   public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null, false);
-  public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, position, rotation, parent, true);
   public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, null, null, parent, false);
-  public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Cloner.Clone(original, null, null, parent, instantiateInWorldSpace);
 
   // ---- Destroy ----
   public static void Destroy(Object obj) => Destroy(obj, 0f);
@@ -49,7 +44,6 @@ public partial class Object {
     Engine.pendingDestroy.Add((obj, Time.time + t));
   }
   public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-  public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 
   public static void DontDestroyOnLoad(Object target) {
     GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -60,7 +54,5 @@ public partial class Object {
   // ---- Finding ----
   public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
   public static T[] FindObjectsOfType<T>() where T : Object => Engine.FindAll(typeof(T)).Cast<T>().ToArray();
-  public static Object FindObjectOfType(Type type) => Engine.FindAll(type).FirstOrDefault();
-  public static Object[] FindObjectsOfType(Type type) => Engine.FindAll(type).ToArray();
 }
 }

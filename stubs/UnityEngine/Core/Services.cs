@@ -33,16 +33,12 @@ public static class Application {
 public static class Resources {
   internal static Dictionary<string, Object> assets = new Dictionary<string, Object>();
   public static Object Load(string path) => assets.TryGetValue(path, out var o) && o ? o : null;
-  public static T Load<T>(string path) where T : Object => Load(path) as T;
 }
 
 public static class Debug {
   public static void Log(object message) => Console.Out.WriteLine(Str(message));
-  public static void Log(object message, Object context) => Log(message);
   public static void LogWarning(object message) => Console.Out.WriteLine("Warning: " + Str(message));
-  public static void LogWarning(object message, Object context) => LogWarning(message);
   public static void LogError(object message) => Console.Out.WriteLine("Error: " + Str(message));
-  public static void LogError(object message, Object context) => LogError(message);
   public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) {}
   static string Str(object m) => m is null ? "Null" : m is Object o && !o ? "null" : m.ToString();
 }

@@ -14,8 +14,7 @@ public class ContextMenuItem : System.Attribute { public ContextMenuItem(string 
 public class ExecuteInEditMode : System.Attribute {}
 public class HeaderAttribute : System.Attribute { public HeaderAttribute(string s){} }
 public class HideInInspector : System.Attribute {}
-public class RequireComponent : System.Attribute { internal System.Type[] types; public RequireComponent(System.Type t){ types = new[]{t}; } public RequireComponent(System.Type t, System.Type u){ types = new[]{t, u}; } }
+public class RequireComponent : System.Attribute { internal System.Type[] types; public RequireComponent(System.Type t, System.Type u){ types = new[]{t, u}; } }
 public class SerializeField : System.Attribute {}
-public class SpaceAttribute : System.Attribute { public SpaceAttribute(){} public SpaceAttribute(float f){} }
 }
 namespace UnityEngine.SceneManagement { public partial class SceneManager {} }

@@ -57,7 +57,6 @@ public partial class Transform : Component, IEnumerable {
 
   // ---- local values ----
   public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
-  public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
   public Vector3 localScale { get => _localScale; set => _localScale = value; }
   public Vector3 localEulerAngles { get => _localRotation.eulerAngles; set => _localRotation = Quaternion.Euler(value); }
 
@@ -82,7 +81,6 @@ public partial class Transform : Component, IEnumerable {
     var v = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
     return _parent is null ? v : _parent.TransformPoint(v);
   }
-  public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
   public Vector3 InverseTransformPoint(Vector3 p) {
     if (_parent is not null) p = _parent.InverseTransformPoint(p);
     var v = Quaternion.Inverse(_localRotation) * (p - _localPosition);
@@ -91,23 +89,16 @@ public partial class Transform : Component, IEnumerable {
   public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
   // ---- movement ----
-  public void Translate(Vector3 translation) => Translate(translation, Space.Self);
   public void Translate(Vector3 translation, Space relativeTo) {
     if (relativeTo == Space.World) position = position + translation;
     else position = position + TransformDirection(translation);
   }
-  public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-  public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-  public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
   public void Rotate(Vector3 eulers, Space relativeTo) {
     var q = Quaternion.Euler(eulers);
     if (relativeTo == Space.Self) _localRotation = _localRotation * q;
     else rotation = q * rotation;
   }
-  public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-  public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
   public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-  public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
   public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
   public void LookAt(Vector3 worldPosition, Vector3 worldUp) {
     var d = worldPosition - position;

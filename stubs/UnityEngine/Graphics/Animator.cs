@@ -21,7 +21,6 @@ public partial struct AnimatorStateInfo {
 }
 
 public partial class AnimationClip : Object {
-    public float length { get; set; } = 1f;
 }
 
 public partial class RuntimeAnimatorController : Object {}
@@ -93,7 +92,6 @@ public partial class Animator : Behaviour {
     public void SetBool(string name, bool value) => bools[name] = value;
     public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
     public void SetInteger(string name, int value) => ints[name] = value;
-    public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
     public void SetTrigger(string name) => bools[name] = true;
 
     public Transform GetBoneTransform(HumanBodyBones bone) => bones.TryGetValue(bone, out var t) ? t : null;
@@ -192,7 +190,6 @@ public partial class Animator : Behaviour {
 
 public partial class Animation : Behaviour {
     public string playing { get; private set; }
-    public bool isPlaying => playing != null;
     public bool Play(string animation) { playing = animation; return true; }
 }
 }

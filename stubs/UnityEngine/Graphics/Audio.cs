@@ -17,7 +17,6 @@ public partial class AudioSource : Behaviour {
 
     public void Play() { isPlaying = true; playedFor = 0f; playCount++; lastPlayed = clip; }
     public void PlayOneShot(AudioClip clip) { isPlaying = true; playedFor = 0f; playCount++; lastPlayed = clip; }
-    public void Stop() => isPlaying = false;
 
     void Update() {
         if (!isPlaying || loop) return;

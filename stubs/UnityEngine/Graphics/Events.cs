@@ -10,7 +10,6 @@ public delegate void UnityAction<T0>(T0 arg0);
 public partial class UnityEvent {
     List<UnityAction> calls = new List<UnityAction>();
     public void AddListener(UnityAction call) => calls.Add(call);
-    public void RemoveListener(UnityAction call) => calls.Remove(call);
     public void Invoke() { foreach (var c in calls.ToArray()) c(); }
 }
 
@@ -18,7 +17,6 @@ public partial class UnityEvent {
 public partial class UnityEvent<T0> {
     List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
     public void AddListener(UnityAction<T0> call) => calls.Add(call);
-    public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
     public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
 }
 }

@@ -7,7 +7,6 @@ public partial class Material : Object {
     Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
     public Vector2 mainTextureOffset { get; set; }
     public void SetTexture(string name, Texture value) => textures[name] = value;
-    public Texture GetTexture(string name) => textures.TryGetValue(name, out var t) ? t : null;
 }
 
 public partial class Renderer : Component {
@@ -71,11 +70,8 @@ public partial class TextMesh : Component {
 public partial class Font : Object {}
 
 public partial class ParticleSystem : Component {
-    public bool isPlaying { get; private set; }
     public int emitted { get; private set; }
     public float startSize { get; set; } = 1f;
     public void Emit(int count) => emitted += count;
-    public void Play() => isPlaying = true;
-    public void Stop() => isPlaying = false;
 }
 }

@@ -70,9 +70,7 @@ public partial class Slider : Selectable, EventSystems.IPointerDownHandler, Even
     bool whole;
     public RectTransform fillRect { get; set; }
     public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-    public float minValue { get => min; set { min = value; Set(val, true); } }
     public float maxValue { get => max; set { max = value; Set(val, true); } }
-    public bool wholeNumbers { get => whole; set { whole = value; Set(val, true); } }
     public float value { get => Clamp(val); set => Set(value, true); }
 
     float Clamp(float v) {
@@ -119,9 +117,7 @@ public partial class Shadow : BaseMeshEffect {
 
 public struct UIVertex {
     public Vector3 position;
-    public Vector3 normal;
     public Color32 color;
-    public Vector2 uv0;
 }
 
 public partial class VertexHelper {
@@ -135,7 +131,6 @@ public partial class VertexHelper {
     }
 
     public int currentVertCount => verts.Count;
-    public void Clear() { verts.Clear(); indices.Clear(); }
     public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
     public void SetUIVertex(UIVertex vertex, int i) => verts[i] = vertex;
 

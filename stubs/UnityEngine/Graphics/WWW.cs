@@ -32,7 +32,6 @@ public partial class WWW : CustomYieldInstruction {
     public bool isDone => task.IsCompleted;
     public override bool keepWaiting => !isDone;
     public string error { get { Wait(); return err; } }
-    public byte[] bytes { get { Wait(); return data; } }
     public string text { get { Wait(); return data == null ? "" : System.Text.Encoding.UTF8.GetString(data); } }
     public Texture2D texture {
         get {

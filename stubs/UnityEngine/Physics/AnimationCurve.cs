@@ -33,7 +33,6 @@ public partial class AnimationCurve {
     if (i >= 0) for (int k = Math.Max(0, i - 1); k <= Math.Min(list.Count - 1, i + 1); k++) if (auto[k]) Smooth(k);
     return i;
   }
-  public int AddKey(Keyframe key) => Insert(key, false);
 
   int Insert(Keyframe key, bool smooth) {
     int i = 0;
@@ -92,10 +91,6 @@ public partial struct GradientAlphaKey {
 public partial class Gradient {
   GradientColorKey[] colors = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
   GradientAlphaKey[] alphas = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-
-  public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) { colors = Sorted(colorKeys, k => k.time); alphas = Sorted(alphaKeys, k => k.time); }
-
-  static T[] Sorted<T>(T[] a, Func<T, float> time) { var c = (T[])(a ?? Array.Empty<T>()).Clone(); Array.Sort(c, (x, y) => time(x).CompareTo(time(y))); return c; }
 
   public Color Evaluate(float t) {
     Color c = Color.white;

@@ -35,7 +35,6 @@ public partial struct Ray {
 public partial struct LayerMask {
   int mask;
   public int value { get => mask; set => mask = value; }
-  public static implicit operator int(LayerMask m) => m.mask;
   public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
 }
 }

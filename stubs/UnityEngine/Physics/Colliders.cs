@@ -102,7 +102,6 @@ public partial class CharacterController : Collider {
 
 public partial class ControllerColliderHit {
   public Collider collider { get; internal set; }
-  public GameObject gameObject => collider.gameObject;
   public Vector3 point { get; internal set; }
   public Vector3 normal { get; internal set; }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine {
 public partial struct Color : IEquatable<Color> {
   public float r, g, b, a;
   public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-  public Color(float r, float g, float b) : this(r, g, b, 1f) {}
 
   public static Color white => new Color(1, 1, 1, 1);
   public static Color green => new Color(0, 1, 0, 1);
@@ -16,7 +15,6 @@ public partial struct Color : IEquatable<Color> {
   public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
   public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
   public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
-  public static Color operator *(Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
   public static bool operator ==(Color x, Color y) => MathF.Abs(x.r - y.r) < 1e-5f && MathF.Abs(x.g - y.g) < 1e-5f && MathF.Abs(x.b - y.b) < 1e-5f && MathF.Abs(x.a - y.a) < 1e-5f;
   public static bool operator !=(Color x, Color y) => !(x == y);
   public bool Equals(Color o) => r == o.r && g == o.g && b == o.b && a == o.a;
@@ -30,7 +28,6 @@ public partial struct Color32 : IEquatable<Color32> {
   public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
   static byte B(float f) => (byte)MathF.Round(Mathf.Clamp01(f) * 255f);
   public static implicit operator Color32(Color c) => new Color32(B(c.r), B(c.g), B(c.b), B(c.a));
-  public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
   public bool Equals(Color32 o) => r == o.r && g == o.g && b == o.b && a == o.a;
   public override bool Equals(object o) => o is Color32 c && Equals(c);
   public override int GetHashCode() => HashCode.Combine(r, g, b, a);

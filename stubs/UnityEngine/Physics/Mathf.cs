@@ -13,13 +13,10 @@ public static partial class Mathf {
   public static float Sign(float f) => f >= 0f ? 1f : -1f;   // Unity: 0 gives 1
   public static float Sin(float f) => MathF.Sin(f);
   public static float Cos(float f) => MathF.Cos(f);
-  public static float Atan(float f) => MathF.Atan(f);
   public static float Atan2(float y, float x) => MathF.Atan2(y, x);
   public static float Floor(float f) => MathF.Floor(f);
   public static float Round(float f) => MathF.Round(f, MidpointRounding.ToEven);
   public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
-  public static int Min(int a, int b) => a < b ? a : b;
-  public static int Max(int a, int b) => a > b ? a : b;
 
   public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
   public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;

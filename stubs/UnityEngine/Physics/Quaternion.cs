@@ -46,10 +46,6 @@ public partial struct Quaternion : IEquatable<Quaternion> {
     return m < 1e-7f ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
   }
   public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-  public static float Angle(Quaternion a, Quaternion b) {
-    float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
-    return d > 0.999999f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
-  }
 
   public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
   public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {

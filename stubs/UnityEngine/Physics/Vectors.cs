@@ -11,11 +11,8 @@ public partial struct Vector3 : IEquatable<Vector3> {
   public static Vector3 zero => new Vector3(0, 0, 0);
   public static Vector3 one => new Vector3(1, 1, 1);
   public static Vector3 forward => new Vector3(0, 0, 1);
-  public static Vector3 back => new Vector3(0, 0, -1);
   public static Vector3 up => new Vector3(0, 1, 0);
-  public static Vector3 down => new Vector3(0, -1, 0);
   public static Vector3 right => new Vector3(1, 0, 0);
-  public static Vector3 left => new Vector3(-1, 0, 0);
 
   public float this[int i] {
     get => i switch { 0 => x, 1 => y, 2 => z, _ => throw new IndexOutOfRangeException("Invalid Vector3 index") };
@@ -25,7 +22,6 @@ public partial struct Vector3 : IEquatable<Vector3> {
   public float sqrMagnitude => x * x + y * y + z * z;
   public float magnitude => MathF.Sqrt(sqrMagnitude);
   public Vector3 normalized => Normalize(this);
-  public void Normalize() { this = Normalize(this); }
 
   public static Vector3 Normalize(Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
   public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -64,22 +60,16 @@ public partial struct Vector2 : IEquatable<Vector2> {
   public static Vector2 zero => new Vector2(0, 0);
   public static Vector2 one => new Vector2(1, 1);
   public static Vector2 up => new Vector2(0, 1);
-  public static Vector2 down => new Vector2(0, -1);
-  public static Vector2 right => new Vector2(1, 0);
-  public static Vector2 left => new Vector2(-1, 0);
 
   public float sqrMagnitude => x * x + y * y;
   public float magnitude => MathF.Sqrt(sqrMagnitude);
   public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
 
-  public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
   public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 
   public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
   public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-  public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
   public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-  public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
   public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
   public static bool operator ==(Vector2 a, Vector2 b) => (a - b).sqrMagnitude < 1e-10f;
   public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
@@ -95,9 +85,6 @@ public partial struct Vector4 : IEquatable<Vector4> {
   public float x, y, z, w;
   public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
   public Vector4(float x, float y, float z) : this(x, y, z, 0f) {}
-  public static bool operator ==(Vector4 a, Vector4 b) => a.Equals(b);
-  public static bool operator !=(Vector4 a, Vector4 b) => !a.Equals(b);
-  public static implicit operator Vector4(Vector3 v) => new Vector4(v.x, v.y, v.z, 0f);
   public static implicit operator Vector3(Vector4 v) => new Vector3(v.x, v.y, v.z);
   public bool Equals(Vector4 o) => x == o.x && y == o.y && z == o.z && w == o.w;
   public override bool Equals(object o) => o is Vector4 v && Equals(v);

@@ -10,6 +10,9 @@ public class Driver
 {
     public const string Help = "click NAME | tap X Y | drag NAME TARGET | swipe X1 Y1 X2 Y2 | key KEYCODE | hold BUTTON | release BUTTON | axis NAME VALUE | wait SECONDS | quit";
 
+    // Txt_Help_gui and Slider_Help poll every 0.15 s: a click or a tap runs long enough for them to show its result.
+    const float LabelRefresh = 0.2f;
+
     Dictionary<Text, string> shown = new Dictionary<Text, string>();
     public Action<string> Output = Console.WriteLine;
 
@@ -36,14 +39,14 @@ public class Driver
             case "click": case "press":
                 {
                     GameObject go = Find(string.Join(" ", w.Skip(1)));
-                    if (go != null) { Host.Click(go); Host.Run(0.1f); }
+                    if (go != null) { Host.Click(go); Host.Run(LabelRefresh); }
                     break;
                 }
             case "tap":
                 {
                     Vector2 p = new Vector2(F(w[1]), F(w[2]));
                     Host.SetMouse(p, true); Host.Step();
-                    Host.SetMouse(p, false); Host.Run(0.1f);
+                    Host.SetMouse(p, false); Host.Run(LabelRefresh);
                     break;
                 }
             case "swipe":

@@ -36,7 +36,7 @@ public class FightTests
         Image fill = GameObject.Find("atk").GetComponent<Image>();
         d.Do("click atk");
         Assert.Equal(45, hero.Energie);
-        Assert.True(fill.fillAmount < 0.2f);
+        Assert.True(fill.fillAmount < 0.25f);
         d.Do("wait 8");
         Assert.Equal(1, fill.fillAmount);
         Assert.True(hero.life < 400 && hero.Energie > 45);   // the bot's sword: life down, energy up

@@ -574,6 +574,7 @@ public class Basic_anim : MonoBehaviour
             if (gameObject.GetComponent<CapsuleCollider>() != null) { Destroy(gameObject.GetComponent<CapsuleCollider>()); }
             if (fake_target != null) { Destroy(fake_target.gameObject); }
             if (moba.me != null) { moba.me.dead(this); }
+            if (!bot && end_if_player) { easy.me.finish(); }
 
             if (bot)
             {
@@ -1064,7 +1065,7 @@ public class Basic_anim : MonoBehaviour
         {
             easy.me.life--;
             easy.me.UIlife.change(easy.me.life);
-            if (stat.life <= 0) { easy.me.finish(); }
+            if (easy.me.life <= 0) { easy.me.finish(); }
         }
     }
     public void Go_Mount()

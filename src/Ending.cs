@@ -63,9 +63,11 @@ public class Ending : MonoBehaviour {
 
 	}
 	IEnumerator Star(){
+		// The level is read once: on a win, finish moves inlevel to the next level during the reveal.
+		int star_level = GameManager.me.inlevel % GameManager.me.lvl_star.Count;
 		if (easy.me.youwin) {
 			// The star is added before the reveal; the modulo keeps the index within lvl_star.
-			GameManager.me.lvl_star [GameManager.me.inlevel % GameManager.me.lvl_star.Count]++;
+			GameManager.me.lvl_star [star_level]++;
 		}
 
 		yield return new WaitForSeconds (wait);
@@ -73,7 +75,7 @@ public class Ending : MonoBehaviour {
 		// Reveals stars 1 to 5, 0.15 s apart, up to the level's stored count.
 		for (int i = 1; i < 6; i++) {
 			yield return new WaitForSeconds (0.15f);
-			if (GameManager.me.lvl_star [GameManager.me.inlevel % GameManager.me.lvl_star.Count]>=i){
+			if (GameManager.me.lvl_star [star_level]>=i){
 				this.Audio_star.Play ();
 				this.GStar.change (i);
 			}

@@ -73,24 +73,76 @@ public class FightTests
     }
 
     [Fact]
-    public void The_duel_shot_ends_only_on_the_heros_last_life_and_Food_runs_on_Basic_anim()
+    public void A_hero_killed_by_the_turret_ends_the_level()
     {
-        Game.Start("Level1");
-        easy e = easy.me;
-        e.bot_cow = Bot().gameObject;
-        e.bouton_shoot = new GameObject();
-        e.bouton_shoot.AddComponent<ETCButton>();
-        e.shoot_ready = true;
-        e.after_shoot();
-        Assert.False(e.isfinish);
-        e.shoot_ready = true;
-        e.scriptplayer.life = 1;
-        e.after_shoot();
-        Assert.True(e.isfinish);
-        e.menu_player = new GameObject();
-        e.scriptplayer.basic.CancelInvoke("Food");
-        e.regame();
-        Assert.True(e.scriptplayer.basic.IsInvoking("Food"));
+        Driver d = Game.Start("Level1");
+        Basic_anim hero = easy.me.player.GetComponent<Basic_anim>();
+        d.Do("wait 1");
+        hero.transform.position = new Vector3(6, 0, -4);
+        hero.stat.life = 2;
+        d.Do("wait 4");
+        Assert.True(hero.dead && easy.me.isfinish && !easy.me.youwin);   // end_if_player
+    }
+
+    [Fact]
+    public void The_heros_shot_wins_the_duel_and_its_loot_card_shows_in_the_bag()
+    {
+        Driver d = Game.Start("Duel");
+        d.Do("click Shoot");
+        Assert.InRange(easy.me.score, 1500, 2999);
+        Assert.Equal(5, easy.me.scriptplayer.life);
+        int loot = GameManager.me.item_bag.Single();
+        d.Do("wait 3");                             // the cowboy's shot comes too late
+        Assert.Null(GameObject.Find("Cowboy"));
+        Assert.False(GameObject.Find("easy").GetComponent<easy>().cam_player.activeSelf);
+        Assert.True(GameManager.me.money > 0 && !easy.me.isfinish);
+        d.Do("click Bag");
+        Assert.Equal(new[] { loot }, invo.me.zone_hand.GetComponentsInChildren<Item>().Select(i => i.loot.id));
+        Assert.Contains(Game.Log, l => l.StartsWith("[inventaire/txt_info] Loot "));
+        d.Do("click Back");
+        Assert.False(invo.me.inventaire.activeSelf);
+        Assert.True(easy.me.scriptplayer.basic.IsInvoking("Food"));
+    }
+
+    [Fact]
+    public void The_cowboys_shot_takes_a_life_and_the_money_and_ends_only_on_the_last_life()
+    {
+        Driver d = Game.Start("Duel");
+        float life = easy.me.scriptplayer.life;
+        d.Do("wait 3");
+        Assert.Equal(life - 1, easy.me.scriptplayer.life);
+        Assert.Equal(0, GameManager.me.money);
+        Assert.False(easy.me.isfinish);
+        d.Do("click Shoot");                        // too late: no score, no loot
+        Assert.Equal(0, easy.me.score);
+        Assert.Empty(GameManager.me.item_bag);
+
+        d = Game.Start("Duel");
+        easy.me.scriptplayer.life = 1;
+        d.Do("wait 3");
+        Assert.True(easy.me.isfinish);
+    }
+
+    [Fact]
+    public void A_grenade_from_the_mortar_takes_a_life_shown_on_UIlife_and_the_last_one_ends_the_level()
+    {
+        Driver d = Game.Start("Level1");
+        d.Do("axis Vertical 1");                   // the hero walks into the mortar's zone
+        d.Do("wait 1.2");
+        d.Do("axis Vertical 0");
+        d.Do("wait 4");
+        Assert.Equal(2, easy.me.life);
+        Assert.Equal(2, easy.me.UIlife.count);
+        Assert.Contains("[HUD/life] 2", Game.Log);
+        Assert.False(easy.me.isfinish);
+        easy.me.life = 1;
+        d.Do("axis Vertical -1");                  // out of the zone and back in, once the mortar is ready again
+        d.Do("wait 0.5");
+        d.Do("axis Vertical 1");
+        d.Do("wait 0.5");
+        d.Do("axis Vertical 0");
+        d.Do("wait 4");
+        Assert.True(easy.me.isfinish);
     }
 
     [Fact]

@@ -56,28 +56,34 @@ public class LevelTests
         Driver d = Game.Start("Level1");
         int n = GameManager.me.lvl.Count;
         GameManager.me.inlevel = n + 1;
+        GameManager.me.lvl_star[1] = 2;
         int gems = GameManager.me.gemme;
         ToGoal(d);
         int score = EndScore();
         Assert.Equal(score, GameManager.me.lvl[1]);
-        Assert.Equal(1, GameManager.me.lvl_star[1]);
-        Assert.Equal(1, Object.FindObjectOfType<Ending>().GStar.count);
+        Assert.Equal(3, GameManager.me.lvl_star[1]);
+        Assert.Equal(3, Object.FindObjectOfType<Ending>().GStar.count);   // the stars of the level played, not the next
         Assert.Equal(gems + score * (2 + n + 1), GameManager.me.gemme);
     }
 
     [Fact]
-    public void The_hero_comes_from_inperso_and_PauseTimer_true_stops_the_clock()
+    public void The_hero_bought_in_the_Shop_plays_and_quitting_through_the_bag_stops_the_clock()
     {
-        Driver d = Game.Start("Level1");
-        GameManager.me.inperso = 1;
-        easy.me.Create_Perso(1);
+        Driver d = Game.Start("Shop");
+        d.Do("click Droite");
+        d.Do("click Buy");
+        d.Do("click Save");
+        d.Do("wait 1");
+        d = Game.Start("Level1", keep: true);
         Assert.Equal(7, easy.me.player.GetComponent<Basic_anim>().max_speed.y);   // hero1's speed, not car 0's hero
-        CountdownTimer.me.PauseTimer(true);
+        d.Do("click Bag");
+        Assert.True(invo.me.inventaire.activeSelf);
+        d.Do("click Quit");
         float t = CountdownTimer.me.m_totalmiliseconds;
         d.Do("wait 1");
         Assert.Equal(t, CountdownTimer.me.m_totalmiliseconds);
-        CountdownTimer.me.PauseTimer(false);
-        d.Do("wait 1");
-        Assert.True(CountdownTimer.me.m_totalmiliseconds > t);
+        Assert.False(easy.me.isfinish);
+        d.Do("wait 14");
+        Assert.True(easy.me.isfinish);
     }
 }

@@ -41,4 +41,19 @@ public class UseTests
         Assert.Equal(1, GameManager.me.perso[0].level);
         Assert.Equal(0, GameManager.me.gemme);
     }
+
+    [Fact]
+    public void Each_hit_on_a_bot_runs_its_Use_one_more_combo_and_the_hit_event()
+    {
+        Driver d = Game.Start("Level1");
+        d.Do("wait 4");
+        d.Do("click atk");
+        d.Do("wait 1");
+        Assert.Equal(1, easy.me.combo);
+        Assert.Contains("[HUD/combo] 1", Game.Log);
+        Assert.Contains("[HUD/info] Hit!", Game.Log);   // the EventManager's "hit" entry
+        d.Do("click shoot");
+        d.Do("wait 1");
+        Assert.Equal(2, easy.me.combo);
+    }
 }

@@ -29,12 +29,10 @@ public static partial class Scenes
         return p;
     }
 
-    [Scene("Inventory")]
-    static void InventoryScene()
+    /// <summary>The inventory window (shop, bag, equipment) under canvas, the loot that Generation makes, and invo.</summary>
+    static invo Bag(GameObject canvas)
     {
-        Add<CheckGameManager>(Go("CheckGameManager"));
-        Camera(new Vector3(0, 0, -10));
-        GameObject window = Go("inventaire", Go("Canvas"));
+        GameObject window = Go("inventaire", canvas);
         GameObject shop = Go("shop", window), hand = Go("zone_hand", window), stuff = Go("zone_stuff", window);
         Add<DropZone>(shop, z => z.shop = true); Add<DropZone>(hand); Add<DropZone>(stuff);
         Label("txt_money", window).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Money;
@@ -56,11 +54,36 @@ public static partial class Scenes
             g.base_agi = 5; g.base_def = 3; g.base_str = 2;
             g.boost_agi = g.boost_def = g.boost_str = true;
         });
-        Add<invo>(Go("invo"), i =>
+        return Add<invo>(Go("invo"), i =>
         {
             i.son_sell = Sound("son_sell", i.gameObject); i.inventaire = window; i.zone_shop = shop; i.zone_hand = hand; i.zone_stuff = stuff;
             i.card = CardPrefab(); i.shop_count = 4; i.txt_info = info;
         });
+    }
+
+    /// <summary>The bag inside a level, in its own canvas: Bag (in easy's menu_player) opens it and turns on its camera
+    /// while outgame turns the level's off, Back returns to the game, Quit ends the level through the bag.</summary>
+    static void BagButtons(easy e, GameObject canvas)
+    {
+        GameObject window = Bag(canvas).inventaire;
+        GameObject cam = Camera(new Vector3(0, 0, -10));
+        cam.name = "BagCam";
+        cam.SetActive(false);
+        Button bag = Add<Button>(Add<Image>(Go("Bag", e.menu_player)).gameObject);
+        bag.onClick.AddListener(e.outgame);
+        bag.onClick.AddListener(() => cam.SetActive(true));
+        Button back = Add<Button>(Add<Image>(Go("Back", window)).gameObject);
+        back.onClick.AddListener(e.regame);
+        back.onClick.AddListener(() => { window.SetActive(false); cam.SetActive(false); });
+        Add<Button>(Add<Image>(Go("Quit", window)).gameObject).onClick.AddListener(e.invo_quit);
+    }
+
+    [Scene("Inventory")]
+    static void InventoryScene()
+    {
+        Add<CheckGameManager>(Go("CheckGameManager"));
+        Camera(new Vector3(0, 0, -10));
+        Bag(Go("Canvas"));
         Add<StartInvo>(Go("StartInvo"));
 
         Add<easy>(Go("easy"));

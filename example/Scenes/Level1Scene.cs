@@ -1,6 +1,7 @@
 // The level scene (Level1, the LevelTable's name) as the Unity project holds it: easy and its spawn points (Respawn for
-// the hero, the car and the turret's repop; Finish for the bots), a turret, Use objects, the HUD; and the prefabs that
-// the level scripts load (Canvas_end, txt_dmg), kept general for the other scenes that have an easy.
+// the hero, the car and the turret's repop; Finish for the bots), a turret, Use objects, a mortar, the EventManager, the
+// HUD, the bag; and the prefabs that the level scripts load (Canvas_end, txt_dmg), kept general for the other scenes
+// that have an easy.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,19 +36,33 @@ public static partial class Scenes
         Host.RegisterResource("Canvas_end", end);
     }
 
-    [Scene("Level1")]
-    static void Level1Scene()
+    /// <summary>What a fighting scene starts with: the GameManager check, the camera over the ground, the hero's spawn point.</summary>
+    static void Arena()
     {
         Add<CheckGameManager>(Go("CheckGameManager"));
         Camera(new Vector3(0, 14, -12)).transform.rotation = Quaternion.Euler(50, 0, 0);
         Add<BoxCollider>(Go("Ground"), b => { b.center = new Vector3(0, -0.5f, 0); b.size = new Vector3(60, 1, 60); });
         Go("Spawn", Vector3.zero, null, "Respawn");
+    }
+
+    [Scene("Level1")]
+    static void Level1Scene()
+    {
+        Arena();
         Go("BotSpawnA", new Vector3(-6, 0, 10), null, "Finish");
         Go("BotSpawnB", new Vector3(6, 0, 10), null, "Finish");
         Go("TurretSpot", new Vector3(8, 0, -4), null, "Respawn");
 
         GameObject bot = Fighter(Host.CreatePrefab("bot"), true);
-        Add<easy>(Go("easy"), e =>
+        // the bot's hit Use (info broadcasts use_by_name "hit"): score times the combo, one more combo, the "hit" event
+        Add<Use>(Go("hit", bot), u => { u.addscore = new Vector2(10, 20); u.combo = true; u.sevent = Use.Sevent.hit; });
+        // a grenade: kinematic, as the stand-in's bodies slide without friction; it explodes where it is thrown
+        GameObject grenade = Host.CreatePrefab("Grenade");
+        Add<SphereCollider>(grenade, c => { c.isTrigger = true; c.radius = 0.2f; });
+        Add<Rigidbody>(grenade, r => r.isKinematic = true);
+        Add<grenade>(grenade);
+        GameObject hud = Go("HUD");
+        easy level = Add<easy>(Go("easy"), e =>
         {
             e.create_car = e.create_player = true;
             e.bot_nombre = -1;
@@ -55,7 +70,15 @@ public static partial class Scenes
             e.repop1 = Turret(Host.CreatePrefab("Turret"));
             e.inpot = new List<easy.control> { new easy.control(), new easy.control() };
             e.invoke_finish = 120;
+            e.menu_player = hud;
+            e.super_info = new[] { "Hit!" };
+            e.life = 3;
+            e.Grenade = grenade;
+            e.explosion = Host.CreatePrefab("explosion");
         });
+        EventManager.Ev onHit = new EventManager.Ev { name = "hit", action = new UnityEngine.Events.UnityEvent() };
+        onHit.action.AddListener(() => level.Super_info(0));   // "Hit!" in the info label
+        Add<EventManager>(Go("EventManager"), m => m.events.Add(onHit));
         // the turret waits for the hero: its Use switch enables it after a second
         tourelle turret = Turret(Go("Turret", new Vector3(8, 0, -4))).GetComponent<tourelle>();
         turret.enabled = false;
@@ -63,10 +86,11 @@ public static partial class Scenes
         Pickup("Chest", new Vector3(-4, 0, 0), u => { u.money_cost = Use.Stat.rand; u.bonus.perso_atk = 1; u.info = "Power up"; });
         Pickup("Shrine", new Vector3(4, 0, 0), u => { u.gemme_cost = 500; u.bonus.perso_level = 1; u.info = "Blessed"; });
         Pickup("Goal", new Vector3(0, 0, -6), u => { u.You_Win = true; u.finish = true; });
+        // the mortar: the hero in its zone sets off a grenade from it (easy's addscore at Hitme)
+        level.Hitme = Pickup("Mortar", new Vector3(0, 0, 6), u => { u.send_Obj = level.gameObject; u.send = "addscore"; u.reactive_after = 4; });
 
-        GameObject hud = Go("HUD");
         Add<Canvas>(hud);
-        foreach (string d in new[] { "score", "Money", "Gemme", "info", "dps" })
+        foreach (string d in new[] { "score", "Money", "Gemme", "info", "dps", "life", "combo" })
             Add<Txt_Help_gui>(Label(d, hud).gameObject, t => t.doo = Parse<Txt_Help_gui.Do>(d));
         foreach (string d in new[] { "player_life", "energie" })
         {
@@ -76,6 +100,9 @@ public static partial class Scenes
         GameObject hearts = Go("Hearts", hud);
         for (int i = 0; i < 3; i++) Add<Image>(Go("heart" + i, hearts));
         Add<GroupUi>(hearts);
+        GameObject lives = Go("Lives", hud);
+        for (int i = 0; i < 3; i++) Add<Image>(Go("life" + i, lives));
+        level.UIlife = Add<GroupUi>(lives, g => g.doo = GroupUi.Do.nothing);
         Add<CountdownTimer>(Label("Timer", hud).gameObject);
         GameObject arrow = Go("Arrow", hud);
         Add<RectTransform>(arrow);
@@ -95,14 +122,18 @@ public static partial class Scenes
         Add<Button>(def);
         Add<newbouton>(def, n => n.doo = newbouton.doing.dodef);
         Add<clock>(Add<Image>(Go("clock", hud)).gameObject);
+        GameObject bag = Go("Canvas_bag");
+        Add<Canvas>(bag);
+        BagButtons(level, bag);
     }
 
     /// <summary>A trigger that the hero (tag Player) sets off: its Use charges and gives what it holds.</summary>
-    static void Pickup(string name, Vector3 position, System.Action<Use> set)
+    static Collider Pickup(string name, Vector3 position, System.Action<Use> set)
     {
         GameObject go = Go(name, position);
-        Add<BoxCollider>(go, b => { b.isTrigger = true; b.center = Vector3.up; b.size = new Vector3(1, 2, 1); });
+        BoxCollider box = Add<BoxCollider>(go, b => { b.isTrigger = true; b.center = Vector3.up; b.size = new Vector3(1, 2, 1); });
         Add<Use>(go, u => { u.onhit_by_player = u.ready_to_active = true; set(u); });
+        return box;
     }
 
     /// <summary>A turret: its trigger finds the hero, its gun's Use runs at each shot, a tap on it (easy's hitme) kills it.</summary>

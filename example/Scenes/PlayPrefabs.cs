@@ -23,7 +23,7 @@ public static partial class Scenes
 
     /// <summary>A hero (tagged Player) or a bot: Basic_anim, info, CharacterController, an Animator whose states carry
     /// start/fast_meca/Mecactive/check (atk, shoot, hit and dead entered while their bool is set), a sword; the hero
-    /// also a homing gun and the "dead" Use that ends the level when it dies.</summary>
+    /// also a homing gun, end_if_player and the "dead" Use, either of which ends the level when it dies.</summary>
     static GameObject Fighter(GameObject go, bool bot)
     {
         if (!bot) go.tag = "Player";
@@ -46,6 +46,7 @@ public static partial class Scenes
             b.bot = bot;
             b.max_speed = new Vector3(0, bot ? 2 : 6, 5);
             b.stat.life = b.stat.max_life = 20;
+            b.end_if_player = !bot;
             if (bot) { b.bot_action.auto_target = easy.Tagg.Player; b.bot_action.zone_aggro = 1.5f; b.bot_action.bot_time = new Vector2(1, 2); b.bot_action.bot_trigger = new[] { "atk" }; }
         });
         if (bot) Add<NavMeshAgent>(go);

@@ -42,5 +42,5 @@ namespace DG.Tweening
     }
 
     /// <summary>The editor-set tween component; the game only keeps a reference to it.</summary>
-    public partial class DOTweenAnimation { }
+    public partial class DOTweenAnimation : UnityEngine.MonoBehaviour { }
 }

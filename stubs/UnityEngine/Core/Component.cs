@@ -1,4 +1,4 @@
-// Engine stand-in (Unity): Component, Behaviour, MonoBehaviour (Invoke, coroutines), ScriptableObject.
+// Engine stand-in (Unity): Component, Behaviour, MonoBehaviour (Invoke, coroutines), ScriptableObject, and the attributes scripts put on them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,4 +60,12 @@ public partial class ScriptableObject : Object {
   public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
   public static ScriptableObject CreateInstance(Type type) { var s = (ScriptableObject)Activator.CreateInstance(type, true); s._name = ""; return s; }
 }
+
+public class AddComponentMenu : System.Attribute { public AddComponentMenu(string s){} }
+public class ContextMenuItem : System.Attribute { public ContextMenuItem(string a, string b){} }
+public class ExecuteInEditMode : System.Attribute {}
+public class HeaderAttribute : System.Attribute { public HeaderAttribute(string s){} }
+public class HideInInspector : System.Attribute {}
+public class RequireComponent : System.Attribute { internal System.Type[] types; public RequireComponent(System.Type t, System.Type u){ types = new[]{t, u}; } }
+public class SerializeField : System.Attribute {}
 }

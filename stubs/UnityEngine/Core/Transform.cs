@@ -1,9 +1,11 @@
-// Engine stand-in (Unity): Transform hierarchy with local/world position, rotation and scale math; RectTransform.
+// Engine stand-in (Unity): Transform hierarchy with local/world position, rotation and scale math; RectTransform; Space.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
+public enum Space { World, Self }
+
 public partial class Transform : Component, IEnumerable {
   internal Vector3 _localPosition = Vector3.zero;
   internal Quaternion _localRotation = Quaternion.identity;

@@ -1,4 +1,4 @@
-// Engine stand-in (Unity): Animator (parameters, current state, state behaviours), its state info, controllers and clips, legacy Animation.
+// Engine stand-in (Unity): Animator (parameters, current state, state behaviours), StateMachineBehaviour, its state info, controllers and clips, legacy Animation.
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -6,6 +6,16 @@ namespace UnityEngine {
 public enum HumanBodyBones {
     Hips, LeftUpperLeg, RightUpperLeg, LeftLowerLeg, RightLowerLeg, LeftFoot, RightFoot, Spine, Chest, Neck, Head,
     LeftShoulder, RightShoulder, LeftUpperArm, RightUpperArm, LeftLowerArm, RightLowerArm, LeftHand, RightHand
+}
+
+public partial class StateMachineBehaviour : ScriptableObject {
+    public virtual void OnStateEnter(Animator a, AnimatorStateInfo s, int l) {}
+    public virtual void OnStateUpdate(Animator a, AnimatorStateInfo s, int l) {}
+    public virtual void OnStateExit(Animator a, AnimatorStateInfo s, int l) {}
+    public virtual void OnStateMove(Animator a, AnimatorStateInfo s, int l) {}
+    public virtual void OnStateIK(Animator a, AnimatorStateInfo s, int l) {}
+    public virtual void OnStateMachineEnter(Animator a, int h) {}
+    public virtual void OnStateMachineExit(Animator a, int h) {}
 }
 
 public partial struct AnimatorStateInfo {

@@ -93,8 +93,12 @@ public partial class LayoutElement : UnityEngine.Behaviour {
 }
 
 public partial class BaseMeshEffect : UnityEngine.Behaviour {
+    protected virtual void Awake() {}
+    protected virtual void OnEnable() { GetComponent<Text>()?.Rebuild(); }
     public bool IsActive() => enabled && gameObject.activeInHierarchy;
     protected virtual void OnRectTransformDimensionsChange() {}
+    public virtual void ModifyMesh(VertexHelper v) {}
+    public virtual void ModifyMesh(Mesh m) { using (var vh = new VertexHelper(m)) { ModifyMesh(vh); vh.FillMesh(m); } }
 }
 
 public partial class Shadow : BaseMeshEffect {
@@ -120,7 +124,7 @@ public struct UIVertex {
     public Color32 color;
 }
 
-public partial class VertexHelper {
+public partial class VertexHelper : System.IDisposable {
     List<UIVertex> verts = new List<UIVertex>();
     List<int> indices = new List<int>();
 
@@ -148,5 +152,6 @@ public partial class VertexHelper {
         mesh.uiVertices = new List<UIVertex>(verts);
         mesh.uiIndices = new List<int>(indices);
     }
+    public void Dispose() {}
 }
 }

@@ -1,7 +1,5 @@
 // DOTween replacement: the shortcut extensions the game calls on Transform and UI Graphic (DOMove, DOScale, DOJump...).
 using System;
-using DG.Tweening.Core;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,33 +13,31 @@ namespace DG.Tweening
         static Vector3 Snap(Vector3 v, bool snapping) =>
             snapping ? new Vector3(MathF.Round(v.x), MathF.Round(v.y), MathF.Round(v.z)) : v;
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
-            DOTween.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.position, v => target.position = v,
-                endValue, duration, (s, e, o, t) => Snap(Lerp(s, e, t), o.snapping), new VectorOptions { snapping = snapping }));
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
+            DOTween.Add(new ValueTweener<Vector3, Vector3>(target, () => target.position, v => target.position = v,
+                endValue, duration, (s, e, t) => Snap(Lerp(s, e, t), snapping)));
 
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
-            DOTween.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.position,
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) =>
+            DOTween.Add(new ValueTweener<Vector3, float>(target, () => target.position,
                 v => { var p = target.position; target.position = new Vector3(v.x, p.y, p.z); },
-                new Vector3(endValue, 0f, 0f), duration,
-                (s, e, o, t) => { float x = s.x + (e.x - s.x) * t; return new Vector3(o.snapping ? MathF.Round(x) : x, s.y, s.z); },
-                new VectorOptions { snapping = snapping }));
-
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOScale(this Transform target, Vector3 endValue, float duration) =>
-            DOTween.Add(new TweenerCore<Vector3, Vector3, VectorOptions>(target, () => target.localScale, v => target.localScale = v,
-                endValue, duration, (s, e, o, t) => Lerp(s, e, t)));
-
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
-            DOTween.Add(new TweenerCore<Quaternion, Vector3, QuaternionOptions>(target, () => target.rotation, q => target.rotation = q,
                 endValue, duration,
-                (s, e, o, t) => o.rotateMode == RotateMode.LocalAxisAdd
+                (s, e, t) => { float x = s.x + (e - s.x) * t; return new Vector3(snapping ? MathF.Round(x) : x, s.y, s.z); }));
+
+        public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
+            DOTween.Add(new ValueTweener<Vector3, Vector3>(target, () => target.localScale, v => target.localScale = v,
+                endValue, duration, (s, e, t) => Lerp(s, e, t)));
+
+        public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) =>
+            DOTween.Add(new ValueTweener<Quaternion, Vector3>(target, () => target.rotation, q => target.rotation = q,
+                endValue, duration,
+                (s, e, t) => mode == RotateMode.LocalAxisAdd
                     ? s * Quaternion.Euler(e.x * t, e.y * t, e.z * t)   // turn by a part of the angles around the object's own axes
-                    : Quaternion.Lerp(s, Quaternion.Euler(e.x, e.y, e.z), t),
-                new QuaternionOptions { rotateMode = mode }));
+                    : Quaternion.Lerp(s, Quaternion.Euler(e.x, e.y, e.z), t)));
 
-        public static TweenerCore<Color, Color, ColorOptions> DOColor(this Graphic target, Color endValue, float duration) =>
-            DOTween.Add(new TweenerCore<Color, Color, ColorOptions>(target, () => target.color, c => target.color = c,
+        public static Tweener DOColor(this Graphic target, Color endValue, float duration) =>
+            DOTween.Add(new ValueTweener<Color, Color>(target, () => target.color, c => target.color = c,
                 endValue, duration,
-                (s, e, o, t) => new Color(s.r + (e.r - s.r) * t, s.g + (e.g - s.g) * t, s.b + (e.b - s.b) * t, s.a + (e.a - s.a) * t)));
+                (s, e, t) => new Color(s.r + (e.r - s.r) * t, s.g + (e.g - s.g) * t, s.b + (e.b - s.b) * t, s.a + (e.a - s.a) * t)));
 
         /// <summary>Scale swings around its size by punch, dying out, back to the size at the end.</summary>
         public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f) =>
@@ -57,6 +53,16 @@ namespace DG.Tweening
             var s = DOTween.Sequence();
             s.AppendTween(new JumpTweener(target, endValue, jumpPower, Math.Max(numJumps, 1), duration, snapping));
             return s;
+        }
+
+        /// <summary>Tweens a value of type T read by a getter and written by a setter, towards an end value of type TEnd.</summary>
+        sealed class ValueTweener<T, TEnd> : Tweener
+        {
+            readonly Func<T> getter; readonly Action<T> setter; readonly TEnd end; readonly Func<T, TEnd, float, T> lerp; T start;
+            public ValueTweener(UnityEngine.Object target, Func<T> getter, Action<T> setter, TEnd end, float duration, Func<T, TEnd, float, T> lerp)
+            { this.target = target; this.getter = getter; this.setter = setter; this.end = end; this.duration = duration; this.lerp = lerp; }
+            internal override void Begin() => start = getter();
+            internal override void Apply(float t) => setter(lerp(start, end, t));
         }
 
         sealed class PunchTweener : Tweener

@@ -1,11 +1,12 @@
-// DOTween replacement: Tween/Tweener base classes, Ease curves, the DOTween entry class and the per-frame tween runner.
+// DOTween replacement: Tween/Tweener base classes, Ease curves, the DOTween entry class and the per-frame tween runner;
+// placeholders for the namespaces DG.Tweening.Core and DG.Tweening.Plugins.Options.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InOutBounce }
+    public enum Ease { Linear, OutQuad, InOutBounce }
 
     public enum RotateMode { Fast, LocalAxisAdd }
 
@@ -56,9 +57,7 @@ namespace DG.Tweening
             if (t >= 1f) return 1f;
             switch (ease)
             {
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return t * (2f - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - (2f - 2f * t) * (2f - 2f * t) / 2f;
                 case Ease.InOutBounce: return t < 0.5f ? (1f - OutBounce(1f - 2f * t)) / 2f : (1f + OutBounce(2f * t - 1f)) / 2f;
                 default: return t;
             }
@@ -141,3 +140,8 @@ namespace DG.Tweening
         public static T Play<T>(this T t) where T : Tween { t.isPlaying = true; return t; }
     }
 }
+
+// src/HotEnable.cs has using directives for these two DOTween namespaces and uses nothing from them. A namespace is
+// in the stand-in's assembly only while it holds a type, so each holds an empty one.
+namespace DG.Tweening.Core { internal static class Placeholder { } }
+namespace DG.Tweening.Plugins.Options { internal static class Placeholder { } }

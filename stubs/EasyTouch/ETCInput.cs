@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static class ETCInput
 {
-    sealed class ButtonState { public bool pressed, pendingDown, pendingUp, down, up; }
+    sealed class ButtonState { public bool pressed, pendingDown, down; }
 
     static readonly Dictionary<string, ButtonState> buttons = new Dictionary<string, ButtonState>();
     static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -13,12 +13,11 @@ public static class ETCInput
     public static bool GetButtonDown(string name) => buttons.TryGetValue(name, out var b) && b.down;
     public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0f;
 
-    /// <summary>Host: holds or releases the virtual button; GetButtonDown/Up are true during the next frame.</summary>
+    /// <summary>Host: holds or releases the virtual button; GetButtonDown is true during the next frame after a press.</summary>
     public static void SetButton(string name, bool pressed)
     {
         if (!buttons.TryGetValue(name, out var b)) buttons[name] = b = new ButtonState();
         if (pressed && !b.pressed) b.pendingDown = true;
-        if (!pressed && b.pressed) b.pendingUp = true;
         b.pressed = pressed;
     }
 
@@ -30,7 +29,7 @@ public static class ETCInput
     {
         Host.PreUpdate += () =>
         {
-            foreach (var b in buttons.Values) { b.down = b.pendingDown; b.up = b.pendingUp; b.pendingDown = b.pendingUp = false; }
+            foreach (var b in buttons.Values) { b.down = b.pendingDown; b.pendingDown = false; }
         };
         Host.Resetting += () => { buttons.Clear(); axes.Clear(); };
     }

@@ -16,7 +16,6 @@ namespace HedgehogTeam.EasyTouch
 
         static bool touching, dragging;
         static Vector2 startPos, lastPos;
-        static float startTime;
         static GameObject picked;
 
         [System.Runtime.CompilerServices.ModuleInitializer]
@@ -38,7 +37,7 @@ namespace HedgehogTeam.EasyTouch
             if (down && !touching)
             {
                 touching = true; dragging = false;
-                startPos = lastPos = pos; startTime = Time.time;
+                startPos = lastPos = pos;
                 picked = Pick(pos);
                 On_TouchStart?.Invoke(Make(pos));
                 On_TouchDown?.Invoke(Make(pos));
@@ -69,9 +68,9 @@ namespace HedgehogTeam.EasyTouch
             var v = pos - startPos;
             return new Gesture
             {
-                position = pos, deltaPosition = pos - lastPos, startPosition = startPos,
+                position = pos, deltaPosition = pos - lastPos,
                 swipeVector = v, swipeLength = v.magnitude, swipe = Direction(v),
-                actionTime = Time.time - startTime, pickedObject = picked == null ? null : picked,
+                pickedObject = picked == null ? null : picked,
             };
         }
 

@@ -8,11 +8,9 @@ namespace HedgehogTeam.EasyTouch
     {
         public Vector2 position;        // where the touch is now (screen pixels)
         public Vector2 deltaPosition;   // movement since the previous frame
-        public Vector2 startPosition;   // where the touch began
-        public Vector2 swipeVector;     // position - startPosition
+        public Vector2 swipeVector;     // position - where the touch began
         public float swipeLength;       // length of swipeVector
         public EasyTouch.SwipeDirection swipe;
-        public float actionTime;        // seconds since the touch began
         public GameObject pickedObject; // the object under the touch when it began (ray from Camera.main)
 
         /// <summary>Angle of the swipe or drag in degrees, counter-clockwise from the right (-180..180).</summary>

@@ -207,7 +207,7 @@ internal static class Engine {
     Time.frameCount++;
     Time.unscaledDeltaTime = dt;
     Time.realtimeSinceStartup += dt;
-    Time.deltaTime = dt * Time.timeScale;
+    Time.deltaTime = dt;
     float frameTime = Time.time + Time.deltaTime;
     RunStarts();
     // fixed steps

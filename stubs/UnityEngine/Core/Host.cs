@@ -44,7 +44,7 @@ public static partial class Host {
   // One frame.
   public static void Step(float dt = 1f / 60f) => Engine.Step(dt);
 
-  // Frames until that much time has passed (counted unscaled, so timeScale 0 cannot hang it).
+  // Frames until that much time has passed.
   public static void Run(float seconds, float dt = 1f / 60f) {
     int frames = Math.Max(1, (int)Math.Ceiling(seconds / dt - 1e-4));
     for (int i = 0; i < frames; i++) Step(dt);

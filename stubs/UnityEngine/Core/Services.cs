@@ -10,13 +10,12 @@ public static class Time {
   public static float smoothDeltaTime { get; internal set; }
   public static float fixedDeltaTime { get; set; } = 0.02f;
   internal static float fixedTime { get; set; }
-  public static float timeScale { get; set; } = 1f;
   public static int frameCount { get; internal set; }
   public static float timeSinceLevelLoad { get; internal set; }
   public static float realtimeSinceStartup { get; internal set; }
   internal static void Reset() {
     time = deltaTime = unscaledDeltaTime = smoothDeltaTime = fixedTime = timeSinceLevelLoad = realtimeSinceStartup = 0f;
-    fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0;
+    fixedDeltaTime = 0.02f; frameCount = 0;
   }
 }
 

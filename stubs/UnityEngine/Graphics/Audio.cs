@@ -1,4 +1,4 @@
-// Engine stand-in (Unity): AudioSource and AudioClip; playing only sets isPlaying (for the clip's length unless looping).
+// Engine stand-in (Unity): AudioSource and AudioClip; playing only sets isPlaying (for the clip's length).
 namespace UnityEngine {
 
 public partial class AudioClip : Object {
@@ -10,7 +10,6 @@ public partial class AudioSource : Behaviour {
     public AudioClip clip { get; set; }
     public float volume { get; set; } = 1f;
     public float pitch { get; set; } = 1f;
-    public bool loop { get; set; }
     public bool isPlaying { get; private set; }
     public int playCount { get; private set; }     // host/test: how many times Play/PlayOneShot ran
     public AudioClip lastPlayed { get; private set; }
@@ -19,7 +18,7 @@ public partial class AudioSource : Behaviour {
     public void PlayOneShot(AudioClip clip) { isPlaying = true; playedFor = 0f; playCount++; lastPlayed = clip; }
 
     void Update() {
-        if (!isPlaying || loop) return;
+        if (!isPlaying) return;
         var c = lastPlayed;
         if (c == null || c.length <= 0f) return;
         playedFor += Time.deltaTime * System.Math.Abs(pitch);

@@ -42,11 +42,9 @@ public partial class Texture : Object {
 }
 
 public partial class Texture2D : Texture {
-    public byte[] bytes { get; private set; }
     public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    // Keeps the bytes; a PNG's size is read from its IHDR header.
+    // A PNG's size is read from its IHDR header.
     public bool LoadImage(byte[] data) {
-        bytes = data;
         if (data == null || data.Length < 24 || data[0] != 0x89 || data[1] != (byte)'P' || data[2] != (byte)'N' || data[3] != (byte)'G') return false;
         width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
         height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
@@ -70,8 +68,7 @@ public partial class TextMesh : Component {
 public partial class Font : Object {}
 
 public partial class ParticleSystem : Component {
-    public int emitted { get; private set; }
     public float startSize { get; set; } = 1f;
-    public void Emit(int count) => emitted += count;
+    public void Emit(int count) {}
 }
 }

@@ -57,13 +57,12 @@ public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
 // A Y-axis capsule moved only by Move. Plain rule for Move: the position changes by the motion; a move that does not go
 // up stops on the first ground it reaches from above (the top face of a non-trigger collider under the controller's
-// bounds, not one of its own, or else the plane y = 0) and then isGrounded is true (and OnControllerColliderHit is sent
+// bounds, not one of its own, or else the plane y = 0) and then returns Below (and OnControllerColliderHit is sent
 // when the ground is a collider). Walls do not block it. Triggers and collisions with it are found by the physics step.
 public partial class CharacterController : Collider {
   public Vector3 center;
   public float radius = 0.5f;
   public float height = 2f;
-  public bool isGrounded { get; private set; }
   internal override Bounds WorldBounds() => CapsuleBounds(transform, center, 1, radius, height);
 
   const float Skin = 0.01f;
@@ -71,7 +70,6 @@ public partial class CharacterController : Collider {
   public CollisionFlags Move(Vector3 motion) {
     Bounds before = bounds;
     transform.position += motion;
-    isGrounded = false;
     if (motion.y > 0f) return CollisionFlags.None;
     Bounds after = bounds;
     float bottom0 = before.min.y, ground = float.NegativeInfinity;
@@ -86,7 +84,6 @@ public partial class CharacterController : Collider {
     }
     if (after.min.y > ground + Skin) return CollisionFlags.None;
     transform.position += new Vector3(0f, ground - after.min.y, 0f);
-    isGrounded = true;
     if (groundCol != null) {
       var hit = new ControllerColliderHit { collider = groundCol, point = new Vector3(transform.position.x, ground, transform.position.z), normal = Vector3.up };
       gameObject.SendMessage("OnControllerColliderHit", hit, SendMessageOptions.DontRequireReceiver);

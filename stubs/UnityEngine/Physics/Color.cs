@@ -11,10 +11,6 @@ public partial struct Color : IEquatable<Color> {
   public static Color white => new Color(1, 1, 1, 1);
   public static Color green => new Color(0, 1, 0, 1);
 
-  public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return x + (y - x) * t; }
-  public static Color operator +(Color x, Color y) => new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a);
-  public static Color operator -(Color x, Color y) => new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a);
-  public static Color operator *(Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);
   public static bool operator ==(Color x, Color y) => MathF.Abs(x.r - y.r) < 1e-5f && MathF.Abs(x.g - y.g) < 1e-5f && MathF.Abs(x.b - y.b) < 1e-5f && MathF.Abs(x.a - y.a) < 1e-5f;
   public static bool operator !=(Color x, Color y) => !(x == y);
   public bool Equals(Color o) => r == o.r && g == o.g && b == o.b && a == o.a;

@@ -232,8 +232,9 @@ public class rpg : MonoBehaviour {
 			tete.y=-0.5f;
 
 			transform.position = Vector3.MoveTowards (transform.position, tete, Time.deltaTime * 15f);
-			// nextFire keeps moving forward while travelling, so the first shot comes fireRate
-			// after arrival.
+			// nextFire keeps moving forward while travelling, so the first auto-shot (oneshoot)
+			// comes fireRate after arrival; the arrival shot below (shoot, when enemies are next
+			// to the tile) comes at once.
 			nextFire = Time.time + fireRate;
 
 			// MoveTowards returns the target exactly once within one step, so this equality is

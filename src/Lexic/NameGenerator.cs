@@ -5,8 +5,8 @@ namespace Lexic
 {
 	/// <summary>
 	/// Makes names from syllables: a start, zero or one middle and an end, first letter in
-	/// capital (e.g. "Ka" + "ro" + "dan" = "Karodan"). A name already given is not given again
-	/// while there are fresh ones to find.
+	/// capital (e.g. "Ka" + "ro" + "dan" = "Karodan"). It draws up to 20 times for a name not
+	/// given yet; if every draw was given already, the 20th is given again.
 	/// </summary>
 	public class NameGenerator : MonoBehaviour
 	{

@@ -7,7 +7,7 @@ public class DamierTests
 {
     static damier Dam => Object.FindObjectOfType<damier>();
     // Tile (i, a) as the user taps it: the camera shows the board's tops from above.
-    static string Tile(int iam) { Vector3 p = Camera.main.WorldToScreenPoint(Dam.allbock[iam].transform.position + Vector3.up * 0.5f); return "tap " + (int)p.x + " " + (int)p.y; }
+    static string Tile(int iam) => "tap " + Game.At(Dam.allbock[iam].transform.position + Vector3.up * 0.5f);
 
     [Fact]
     public void A_tapped_empty_tile_takes_the_selected_unit_there_and_frees_its_old_tile()

@@ -5,9 +5,7 @@ using Xunit;
 
 public class DinoTests
 {
-    // Where the user sees a world point: "X Y" for tap and swipe.
-    static string At(Vector3 w) { Vector3 p = Camera.main.WorldToScreenPoint(w); return (int)p.x + " " + (int)p.y; }
-    static string At(string name) => At(GameObject.Find(name).transform.position);
+    static string At(string name) => Game.At(GameObject.Find(name).transform.position);
     static unit[] Dinos(int iam, int lvl) => Object.FindObjectsOfType<unit>().Where(u => u.iam == iam && u.lvl == lvl).ToArray();
 
     [Fact]
@@ -19,7 +17,7 @@ public class DinoTests
         Assert.Equal(2, Dinos(0, 1).Length);
         Assert.Equal(7, evo.me.count_oeuf);
         d.Do("wait 1.1");                                  // the egg is gone, the dino is still
-        d.Do("swipe " + At(Dinos(0, 1)[0].transform.position) + " " + At(Dinos(0, 1)[1].transform.position));
+        d.Do("swipe " + Game.At(Dinos(0, 1)[0].transform.position) + " " + Game.At(Dinos(0, 1)[1].transform.position));
         unit two = Dinos(0, 2).Single();
         Assert.Empty(Dinos(0, 1));
         Assert.Contains("[Canvas_unit(Clone)/txt_star] 4", Game.Log);
@@ -34,7 +32,7 @@ public class DinoTests
         d.Do("tap " + At("egg0"));
         d.Do("tap " + At("egg8"));                         // the one egg of kind 1
         d.Do("wait 1.1");
-        d.Do("swipe " + At(Dinos(0, 1)[0].transform.position) + " " + At(Dinos(1, 1)[0].transform.position));
+        d.Do("swipe " + Game.At(Dinos(0, 1)[0].transform.position) + " " + Game.At(Dinos(1, 1)[0].transform.position));
         Assert.Single(Dinos(0, 1));
         Assert.Single(Dinos(1, 1));
 
@@ -66,7 +64,7 @@ public class DinoTests
         Assert.Equal(new[] { 6, 2, 4 }, new[] { big.atk, big.vie, big.def });   // cost_buy, biglife, bigdef
 
         gBoss boss = evo.me.bigboss;
-        d.Do("swipe " + At("dino_pos0") + " " + At(new Vector3(0, -4, 0)));     // 8.9 from the boss
+        d.Do("swipe " + At("dino_pos0") + " " + Game.At(new Vector3(0, -4, 0)));     // 8.9 from the boss
         d.Do("wait 1.5");
         Assert.Equal(10, boss.vie);
 

@@ -67,8 +67,7 @@ public class FightTests
         hero.transform.position = new Vector3(6, 0, -4);
         d.Do("wait 2");
         Assert.True(hero.stat.life < 20);
-        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(8, 0, -4));
-        d.Do("tap " + (int)p.x + " " + (int)p.y);
+        d.Do("tap " + Game.At(new Vector3(8, 0, -4)));
         Assert.True(Object.FindObjectOfType<tourelle>().dead);
     }
 

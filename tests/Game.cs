@@ -22,4 +22,22 @@ public static class Game
         d.Start(scene, path);
         return d;
     }
+
+    /// <summary>Where the user sees a world point: "X Y" for tap and swipe.</summary>
+    public static string At(Vector3 world)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(world);
+        return (int)p.x + " " + (int)p.y;
+    }
+
+    /// <summary>Runs the commands and returns what the game printed on the console meanwhile (the stand-ins' logs).</summary>
+    public static string Printed(Driver d, params string[] commands)
+    {
+        var o = new StringWriter();
+        TextWriter was = Console.Out;
+        Console.SetOut(o);
+        try { foreach (string c in commands) d.Do(c); }
+        finally { Console.SetOut(was); }
+        return o.ToString();
+    }
 }

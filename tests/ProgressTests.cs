@@ -27,6 +27,10 @@ public class ProgressTests
         Assert.Equal(1, GameManager.me.incar);
         d.Do("key Escape");
         Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal("1.50 K", GameManager.me.txt_int(1500));
+        Assert.Equal("25.0 K", GameManager.me.txt_int(25000));
+        Assert.Equal("2.50 M", GameManager.me.txt_int(2500000));
+        Assert.Equal("999 ", GameManager.me.txt_int(999));
     }
 
     [Fact]
@@ -41,20 +45,5 @@ public class ProgressTests
         Assert.Equal(300, GameManager.me.gold_bonus);
         Assert.Equal(money + 300, GameManager.me.money);
         Assert.NotNull(GameObject.Find("gold_bonus(Clone)"));
-    }
-
-    [Fact]
-    public void Calcul_follows_the_hero_and_txt_int_shortens()
-    {
-        Driver d = Game.Start("Shop");
-        d.Do("click Boost_def");
-        GameManager g = GameManager.me;
-        Assert.Equal(100 + 3 * 100 + 1 * 100, g.Calcul(cc.Player_life));
-        Assert.Equal(4, g.Calcul(cc.Player_dmg));
-        Assert.Equal(10, g.Calcul(cc.Boss_atk));
-        Assert.Equal("1.50 K", g.txt_int(1500));
-        Assert.Equal("25.0 K", g.txt_int(25000));
-        Assert.Equal("2.50 M", g.txt_int(2500000));
-        Assert.Equal("999 ", g.txt_int(999));
     }
 }

@@ -44,23 +44,13 @@ public class PromoTests
         return p.GetComponent<RawImage>();
     }
 
-    static string Tap(Driver d)
-    {
-        var o = new StringWriter();
-        TextWriter was = Console.Out;
-        Console.SetOut(o);
-        d.Do("click Promo");
-        Console.SetOut(was);
-        return o.ToString();
-    }
-
     [Fact]
     public void Banner_reads_its_config_shows_the_picture_and_a_tap_opens_the_store()
     {
         string url = Scenes.PromoServer = Serve();
         Driver d = Game.Start("Promo");
         Assert.Equal(320, Wait(d, p => p.GetComponent<RawImage>().texture.name != "DefaultPromoPic").texture.width);
-        Assert.Contains("OpenURL: " + url + "store", Tap(d));
+        Assert.Contains("OpenURL: " + url + "store", Game.Printed(d, "click Promo"));
     }
 
     [Fact]
@@ -72,6 +62,6 @@ public class PromoTests
         closed.Stop();
         Driver d = Game.Start("Promo");
         Assert.Equal("DefaultPromoPic", Wait(d, p => !p.hasNetwork).texture.name);
-        Assert.Contains("OpenURL: market://details?id=com.example.game", Tap(d));
+        Assert.Contains("OpenURL: market://details?id=com.example.game", Game.Printed(d, "click Promo"));
     }
 }

@@ -6,12 +6,6 @@ public class ShooterTests
 {
     static bot[] Bots() => Object.FindObjectsOfType<bot>();
 
-    static string TapOn(GameObject go)
-    {
-        Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
-        return "tap " + (int)p.x + " " + (int)p.y;
-    }
-
     [Fact]
     public void Tapped_weapon_kills_the_wave_for_loot_and_score_and_the_boss_ends_the_level()
     {
@@ -33,7 +27,7 @@ public class ShooterTests
         bot boss = Assert.Single(Bots());
         Assert.True(boss.boss);
         d.Do("wait 3");
-        d.Do(TapOn(boss.gameObject));
+        d.Do("tap " + Game.At(boss.transform.position));
         d.Do("wait 1");
         Assert.True(boss == null);
         Assert.True(easy.me.score >= 40);

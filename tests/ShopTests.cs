@@ -59,19 +59,10 @@ public class ShopTests
     {
         Driver d = Game.Start("Weapons");
         int money = GameManager.me.money;
-        var log = new System.IO.StringWriter();
-        var was = System.Console.Out;
-        System.Console.SetOut(log);
-        try
-        {
-            d.Do("click Droite");
-            d.Do("click BuyInapp");
-            d.Do("click Buy_all");
-        }
-        finally { System.Console.SetOut(was); }
-        Assert.Contains("Billing: purchase weapon.1", log.ToString());
-        Assert.Contains("Billing: purchase new.all", log.ToString());
-        Assert.Contains("Product Purchase Failed", log.ToString());
+        string log = Game.Printed(d, "click Droite", "click BuyInapp", "click Buy_all");
+        Assert.Contains("Billing: purchase weapon.1", log);
+        Assert.Contains("Billing: purchase new.all", log);
+        Assert.Contains("Product Purchase Failed", log);
         Assert.False(GameManager.me.weapon[1].igot);
         Assert.Equal(money, GameManager.me.money);
         Assert.Equal("Bow", GameObject.Find("txt_name").GetComponent<Text>().text);

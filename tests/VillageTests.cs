@@ -4,14 +4,12 @@ using Xunit;
 
 public class VillageTests
 {
-    static string Tap(Vector3 world) { Vector3 s = Camera.main.WorldToScreenPoint(world); return "tap " + s.x + " " + s.y; }
-
     [Fact]
     public void Tapped_patient_is_selected_and_cared_at_the_station_and_the_house_crafts_for_gems_until_short()
     {
         Driver d = Game.Start("Village");
         Patient p = GameObject.Find("Patient1").GetComponent<Patient>();
-        d.Do(Tap(p.transform.position + Vector3.up));
+        d.Do("tap " + Game.At(p.transform.position + Vector3.up));
         Assert.Equal(1, GameManager.me.inperso);
         Assert.Equal(p.info, GameManager.me.info);
         Assert.Null(easy.me.car.GetComponent<Patient>());   // the preview copy
@@ -23,10 +21,10 @@ public class VillageTests
         Assert.InRange(GameManager.me.perso[1].atk, atk + 18, atk + 21);   // +20, one heal drifts -2..1
         Assert.Equal(60, GameManager.me.gemme);
         Vector3 house = GameObject.Find("0").transform.position;   // SetupVillage named the GameController house
-        d.Do(Tap(house));
+        d.Do("tap " + Game.At(house));
         Assert.Equal(20, GameManager.me.gemme);
         d.Do("wait 1");
-        d.Do(Tap(house));
+        d.Do("tap " + Game.At(house));
         Assert.Equal(20, GameManager.me.gemme);
         Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "unit(Clone)"));
     }

@@ -59,7 +59,7 @@ public static partial class Scenes
         Add<Use>(Go("grow", hero), u => u.Insta = fx);
         GameObject canvas = GameObject.Find("Canvas");
         Add<Growup>(Go("Growup"), g => { g.txt = Label("txt_level", canvas); g.camvv = new Vector3[51]; g.vv = GameObject.Find("Main Camera").transform; g.y = 1; g.z = 2; g.lvl = 1; });
-        Add<Button>(Go("bt_grow", canvas)).onClick.AddListener(e.OnClick);
+        CallButton("bt_grow", canvas, e.OnClick);
     }
 
     [Scene("Match")]
@@ -76,7 +76,7 @@ public static partial class Scenes
             Add<BoxCollider>(dude);
             Add<fast_hit>(dude, f => f.mat = mats);
         }
-        Label("txt_score", GameObject.Find("Canvas")).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.score;
+        HelpLabel("txt_score", GameObject.Find("Canvas"), Txt_Help_gui.Do.score);
     }
 
     [Scene("Jump")]

@@ -21,7 +21,7 @@ public static partial class Scenes
     static easy DrivingEasy(GameObject car, GameObject canvas)
     {
         Add<CheckGameManager>(Go("CheckGameManager"));
-        Label("txt_score", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.score;
+        HelpLabel("txt_score", canvas, Txt_Help_gui.Do.score);
         return Add<easy>(Go("easy"), e => { e.iam = car; e.is_on = true; e.inpot.Add(new easy.control()); });
     }
 
@@ -44,7 +44,7 @@ public static partial class Scenes
         Add<CameraController>(camPlayer, c => { c.mainCharacter = hero; c.followPlayer = true; c.rotateCamera = true; c.manipulateRotation = true; c.offsetY = 3; });
         GameObject door = Go("door", new Vector3(2, 1, 0), car);
         Add<BoxCollider>(door, b => b.isTrigger = true);
-        Button bt = Add<Button>(Go("bt_out", canvas));
+        Button bt = CallButton("bt_out", canvas);
         check_if_can_out c = Add<check_if_can_out>(door, d => { d.ready = true; d.incar = true; d.obj = bt.gameObject; d.player = hero; d.Obj_Set_Active = new[] { hero, cam, camPlayer }; });
         bt.onClick.AddListener(c.bouton);
         hero.SetActive(false);
@@ -56,7 +56,7 @@ public static partial class Scenes
     {
         GameObject canvas = Go("Canvas");
         Add<Canvas>(canvas);
-        Label("txt_life", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.GmLife;
+        HelpLabel("txt_life", canvas, Txt_Help_gui.Do.GmLife);
         GameObject car = DrivenCar(new Vector3(0, 1, 0));
         Add<Obj_Explo>(car, o => { o.player = true; o.life = 1; });
         Add<hit>(car);

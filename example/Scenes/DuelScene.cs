@@ -19,10 +19,9 @@ public static partial class Scenes
         GameObject hud = Go("HUD");
         Add<Canvas>(hud);
         foreach (string d in new[] { "score", "Money", "info" })
-            Add<Txt_Help_gui>(Label(d, hud).gameObject, t => t.doo = Parse<Txt_Help_gui.Do>(d));
-        GameObject shoot = Go("Shoot", hud);
-        Add<Image>(shoot);
-        Add<ETCButton>(shoot);
+            HelpLabel(d, hud, Parse<Txt_Help_gui.Do>(d));
+        Button shoot = CallButton("Shoot", hud);
+        Add<ETCButton>(shoot.gameObject);
         easy duel = Add<easy>(Go("easy"), e =>
         {
             e.create_player = true;
@@ -30,10 +29,10 @@ public static partial class Scenes
             e.shoot_ready = true;
             e.bot_cow = cowboy;
             e.cam_player = duelCam;
-            e.bouton_shoot = shoot;
+            e.bouton_shoot = shoot.gameObject;
             e.menu_player = hud;
         });
-        Add<Button>(shoot).onClick.AddListener(duel.player_shoot);
+        shoot.onClick.AddListener(duel.player_shoot);
         Add<Use>(cowboy, u => { u.auto_start = true; u.after = 3; u.send_Obj = duel.gameObject; u.send = "after_shoot"; });
 
         GameObject bag = Go("Canvas_bag");

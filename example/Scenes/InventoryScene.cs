@@ -35,10 +35,10 @@ public static partial class Scenes
         GameObject window = Go("inventaire", canvas);
         GameObject shop = Go("shop", window), hand = Go("zone_hand", window), stuff = Go("zone_stuff", window);
         Add<DropZone>(shop, z => z.shop = true); Add<DropZone>(hand); Add<DropZone>(stuff);
-        Label("txt_money", window).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Money;
-        Label("txt_atk", window).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.ggatk;
-        Label("txt_def", window).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.ggdef;
-        Label("txt_mtk", window).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.ggmatk;
+        HelpLabel("txt_money", window, Txt_Help_gui.Do.Money);
+        HelpLabel("txt_atk", window, Txt_Help_gui.Do.ggatk);
+        HelpLabel("txt_def", window, Txt_Help_gui.Do.ggdef);
+        HelpLabel("txt_mtk", window, Txt_Help_gui.Do.ggmatk);
         Text info = Label("txt_info", window);
         window.SetActive(false);
 
@@ -69,13 +69,9 @@ public static partial class Scenes
         GameObject cam = Camera(new Vector3(0, 0, -10));
         cam.name = "BagCam";
         cam.SetActive(false);
-        Button bag = Add<Button>(Add<Image>(Go("Bag", e.menu_player)).gameObject);
-        bag.onClick.AddListener(e.outgame);
-        bag.onClick.AddListener(() => cam.SetActive(true));
-        Button back = Add<Button>(Add<Image>(Go("Back", window)).gameObject);
-        back.onClick.AddListener(e.regame);
-        back.onClick.AddListener(() => { window.SetActive(false); cam.SetActive(false); });
-        Add<Button>(Add<Image>(Go("Quit", window)).gameObject).onClick.AddListener(e.invo_quit);
+        CallButton("Bag", e.menu_player, e.outgame).onClick.AddListener(() => cam.SetActive(true));
+        CallButton("Back", window, e.regame).onClick.AddListener(() => { window.SetActive(false); cam.SetActive(false); });
+        CallButton("Quit", window, e.invo_quit);
     }
 
     [Scene("Inventory")]

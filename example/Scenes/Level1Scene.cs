@@ -26,10 +26,7 @@ public static partial class Scenes
         GroupUi group = Add<GroupUi>(stars, g => { g.doo = GroupUi.Do.nothing; g.active_at_end = true; });
         foreach (string b in new[] { "Retry", "Menu" })
         {
-            GameObject bt = Go(b, menu);
-            Add<Image>(bt);
-            Add<Button>(bt);
-            Add<Use>(bt, u => { u.send_Obj = end; u.send = b == "Retry" ? "Retry" : "change_scene"; });
+            Add<Use>(CallButton(b, menu).gameObject, u => { u.send_Obj = end; u.send = b == "Retry" ? "Retry" : "change_scene"; });
         }
         AudioSource star = Add<AudioSource>(end);
         Add<Ending>(end, e => { e.menu = menu; e.fin_score = score; e.GStar = group; e.Audio_star = star; e.SuperStar = true; e.txt_level = true; e.Random_Bonus = new Vector2(10, 50); });
@@ -91,7 +88,7 @@ public static partial class Scenes
 
         Add<Canvas>(hud);
         foreach (string d in new[] { "score", "Money", "Gemme", "info", "dps", "life", "combo" })
-            Add<Txt_Help_gui>(Label(d, hud).gameObject, t => t.doo = Parse<Txt_Help_gui.Do>(d));
+            HelpLabel(d, hud, Parse<Txt_Help_gui.Do>(d));
         foreach (string d in new[] { "player_life", "energie" })
         {
             StatSlider(d, hud, d);
@@ -111,16 +108,10 @@ public static partial class Scenes
         GameObject bar = Go("skillBar", hud);
         foreach (string s in new[] { "atk", "shoot" })
         {
-            GameObject b = Go(s, bar);
-            Add<Image>(b);
-            Add<Button>(b);
-            Add<fastbouton>(b, f => { f.bol = true; f.cost = 5; });
+            Add<fastbouton>(CallButton(s, bar).gameObject, f => { f.bol = true; f.cost = 5; });
         }
         Add<skillBar>(bar);
-        GameObject def = Go("Def", hud);
-        Add<Image>(def);
-        Add<Button>(def);
-        Add<newbouton>(def, n => n.doo = newbouton.doing.dodef);
+        Add<newbouton>(CallButton("Def", hud).gameObject, n => n.doo = newbouton.doing.dodef);
         Add<clock>(Add<Image>(Go("clock", hud)).gameObject);
         GameObject bag = Go("Canvas_bag");
         Add<Canvas>(bag);

@@ -61,15 +61,15 @@ public static partial class Scenes
             foreach (Menu.Boost_type t in new[] { Menu.Boost_type.atk, Menu.Boost_type.def, Menu.Boost_type.speed, Menu.Boost_type.nitro })
             {
                 Bouton("Boost_" + t, canvas, bouton.Do.Boost, bouton.Make.boost).Boost_type = t;
-                Label("txt_" + t, canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>(kind + "_" + t);
+                HelpLabel("txt_" + t, canvas, Parse<Txt_Help_gui.Do>(kind + "_" + t));
                 StatSlider("slider_" + t, canvas, kind + "_" + t);
             }
 
-        Label("txt_money", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Money;
-        Label("txt_gemme", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.Gemme;
-        Label("txt_gold_bonus", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.gold_bonus;
-        Label("txt_cost", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>("cost_" + kind);
-        Label("txt_name", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Parse<Txt_Help_gui.Do>("name_" + kind);
+        HelpLabel("txt_money", canvas, Txt_Help_gui.Do.Money);
+        HelpLabel("txt_gemme", canvas, Txt_Help_gui.Do.Gemme);
+        HelpLabel("txt_gold_bonus", canvas, Txt_Help_gui.Do.gold_bonus);
+        HelpLabel("txt_cost", canvas, Parse<Txt_Help_gui.Do>("cost_" + kind));
+        HelpLabel("txt_name", canvas, Parse<Txt_Help_gui.Do>("name_" + kind));
         Text loading = Label("txt_loading", canvas);
 
         Menu menu = Add<Menu>(Go("MenuManager"), m =>
@@ -81,12 +81,7 @@ public static partial class Scenes
             m.bt_buy = buy; m.bt_start = start; m.bt_inapp = inapp; m.txt_loading = loading;
             m.son_click = Sound("son_click", canvas); m.son_buy = Sound("son_buy", canvas); m.son_cant_buy = Sound("son_cant_buy", canvas);
         });
-        GameObject save = Go("Save", canvas);
-        Add<Image>(save);
-        Add<Button>(save).onClick.AddListener(menu.save_and_pub);
-        GameObject mute = Go("Sound_off", canvas);
-        Add<Image>(mute);
-        Add<Button>(mute);
-        Add<Use>(mute, u => { u.Onwork = Use.Work.OnClick; u.Musique = 2; });
+        CallButton("Save", canvas, menu.save_and_pub);
+        Add<Use>(CallButton("Sound_off", canvas).gameObject, u => { u.Onwork = Use.Work.OnClick; u.Musique = 2; });
     }
 }

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 [AttributeUsage(AttributeTargets.Method)]
@@ -79,6 +80,17 @@ public static partial class Scenes
         Add<Image>(go);
         return Add<bouton>(go, b => { b.doo = doo; b.by = by; });
     }
+
+    /// <summary>A UI Button; its onClick holds the persistent call the inspector sets, if any.</summary>
+    static Button CallButton(string name, GameObject parent, UnityAction call = null)
+    {
+        GameObject go = Go(name, parent);
+        Add<Image>(go);
+        return Add<Button>(go, b => { if (call != null) b.onClick.AddListener(call); });
+    }
+
+    /// <summary>A label that Txt_Help_gui fills with the value doo names.</summary>
+    static void HelpLabel(string name, GameObject canvas, Txt_Help_gui.Do doo) => Add<Txt_Help_gui>(Label(name, canvas).gameObject, t => t.doo = doo);
 
     public static AudioSource Sound(string name, GameObject parent) => Add<AudioSource>(Go(name, parent));
 

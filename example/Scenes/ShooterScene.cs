@@ -19,7 +19,7 @@ public static partial class Scenes
         Add<easy>(Go("easy"), e => { e.hit_pos = weapon.transform; e.layer_ground = 1 << 8; });
         GameObject canvas = Go("Canvas");
         Add<Canvas>(canvas);
-        Label("txt_score", canvas).gameObject.AddComponent<Txt_Help_gui>().doo = Txt_Help_gui.Do.score;
+        HelpLabel("txt_score", canvas, Txt_Help_gui.Do.score);
 
         GameObject level = Go("Level", new Vector3(12, 0, 0));
         Level lv = Add<Level>(level);

@@ -1,20 +1,9 @@
 // The Village scene: two patients roaming between Respawn points, a care station (Use, tag Bonus1), a crafting house.
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    /// <summary>A UI Button; its onClick holds the persistent call the inspector sets, if any.</summary>
-    static Button CallButton(string name, GameObject parent, UnityAction call = null)
-    {
-        GameObject go = Go(name, parent);
-        Add<Image>(go);
-        return Add<Button>(go, b => { if (call != null) b.onClick.AddListener(call); });
-    }
-
-    static void HelpLabel(string name, GameObject canvas, Txt_Help_gui.Do doo) => Add<Txt_Help_gui>(Label(name, canvas).gameObject, t => t.doo = doo);
-
     [Scene("Village")]
     static void VillageScene()
     {

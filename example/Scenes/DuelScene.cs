@@ -34,9 +34,6 @@ public static partial class Scenes
         });
         shoot.onClick.AddListener(duel.player_shoot);
         Add<Use>(cowboy, u => { u.auto_start = true; u.after = 3; u.send_Obj = duel.gameObject; u.send = "after_shoot"; });
-
-        GameObject bag = Go("Canvas_bag");
-        Add<Canvas>(bag);
-        BagButtons(duel, bag);
+        BagButtons(duel);
     }
 }

@@ -63,8 +63,10 @@ public static partial class Scenes
 
     /// <summary>The bag inside a level, in its own canvas: Bag (in easy's menu_player) opens it and turns on its camera
     /// while outgame turns the level's off, Back returns to the game, Quit ends the level through the bag.</summary>
-    static void BagButtons(easy e, GameObject canvas)
+    static void BagButtons(easy e)
     {
+        GameObject canvas = Go("Canvas_bag");
+        Add<Canvas>(canvas);
         GameObject window = Bag(canvas).inventaire;
         GameObject cam = Camera(new Vector3(0, 0, -10));
         cam.name = "BagCam";

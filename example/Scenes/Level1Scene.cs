@@ -113,9 +113,7 @@ public static partial class Scenes
         Add<skillBar>(bar);
         Add<newbouton>(CallButton("Def", hud).gameObject, n => n.doo = newbouton.doing.dodef);
         Add<clock>(Add<Image>(Go("clock", hud)).gameObject);
-        GameObject bag = Go("Canvas_bag");
-        Add<Canvas>(bag);
-        BagButtons(level, bag);
+        BagButtons(level);
     }
 
     /// <summary>A trigger that the hero (tag Player) sets off: its Use charges and gives what it holds.</summary>

@@ -7,6 +7,15 @@ public class FightTests
 {
     static info Bot() => Object.FindObjectsOfType<info>().First(i => i.bot);
 
+    // The hero, put beside the turret once its switch has enabled it.
+    static Basic_anim BesideTheTurret(Driver d)
+    {
+        Basic_anim hero = easy.me.player.GetComponent<Basic_anim>();
+        d.Do("wait 1");
+        hero.transform.position = new Vector3(6, 0, -4);
+        return hero;
+    }
+
     [Fact]
     public void A_bot_walks_to_the_hero_and_sword_and_missile_hits_kill_it_for_score()
     {
@@ -62,9 +71,7 @@ public class FightTests
     public void The_turret_hits_the_hero_by_takedmg_direct_and_a_tap_kills_it()
     {
         Driver d = Game.Start("Level1");
-        Basic_anim hero = easy.me.player.GetComponent<Basic_anim>();
-        d.Do("wait 1");
-        hero.transform.position = new Vector3(6, 0, -4);
+        Basic_anim hero = BesideTheTurret(d);
         d.Do("wait 2");
         Assert.True(hero.stat.life < 20);
         d.Do("tap " + Game.At(new Vector3(8, 0, -4)));
@@ -75,9 +82,7 @@ public class FightTests
     public void A_hero_killed_by_the_turret_ends_the_level()
     {
         Driver d = Game.Start("Level1");
-        Basic_anim hero = easy.me.player.GetComponent<Basic_anim>();
-        d.Do("wait 1");
-        hero.transform.position = new Vector3(6, 0, -4);
+        Basic_anim hero = BesideTheTurret(d);
         hero.stat.life = 2;
         d.Do("wait 4");
         Assert.True(hero.dead && easy.me.isfinish && !easy.me.youwin);   // end_if_player

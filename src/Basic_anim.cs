@@ -273,7 +273,7 @@ public class Basic_anim : MonoBehaviour
         if (skill != null)
         {
             GameObject objskill = (GameObject)UnityEngine.GameObject.Instantiate(skill, this.transform.position, this.transform.rotation);
-            skill.transform.localScale = this.transform.localScale;
+            objskill.transform.localScale = this.transform.localScale;
             objskill.transform.parent = transform;
             objskill.SetActive(true);
         }
@@ -368,9 +368,8 @@ public class Basic_anim : MonoBehaviour
         Vector3 origin = transform.position;
         origin.y += 0.35f;
 
-        // The second argument is used as a direction, so origin + forward points mostly
-        // upward-outward, not straight ahead. The ray length is 0.5.
-        if (Physics.Raycast(origin, origin + transform.forward, out hit, 0.5f, layerMask))
+        // The ray points straight ahead. The ray length is 0.5.
+        if (Physics.Raycast(origin, transform.forward, out hit, 0.5f, layerMask))
         {
             surfaceNormal = Vector3.Lerp(surfaceNormal, hit.normal, lerpSpeed * Time.deltaTime);
 
@@ -672,11 +671,9 @@ public class Basic_anim : MonoBehaviour
         {
 
 
-            // With can_fear set, a missing object with that tag makes Target_fear null and the
-            // distance call throws.
+            // With can_fear set, a missing object with that tag leaves Go_fear false.
             Target_fear = GameObject.FindGameObjectWithTag(bot_action.can_fear.ToString());
-            float dist = Vector3.Distance(transform.position, Target_fear.transform.position);
-            if (dist < 300) { Go_fear = true; }
+            if (Target_fear != null && Vector3.Distance(transform.position, Target_fear.transform.position) < 300) { Go_fear = true; }
 
             if (Go_fear)
             {
@@ -690,7 +687,10 @@ public class Basic_anim : MonoBehaviour
 
 
 
-        check_target();
+        if (Target == null)
+        {
+            check_target();
+        }
 
 
         if (Target != null)

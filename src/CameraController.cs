@@ -45,6 +45,7 @@ public class CameraController : MonoBehaviour
 			rotating = true;
 			Vector2 newPos = Rotation.RotatePoint(new Vector2(myActualPoint.x, myActualPoint.z), new Vector2(mainCharacterPosition.x, mainCharacterPosition.z), -angle);
 			transform.position = new Vector3(newPos.x, transform.position.y, newPos.y);
+			myActualPoint = transform.position;
 			transform.LookAt(mainCharacterPosition);
 			NextRotationPosition(true);
 		}
@@ -53,6 +54,7 @@ public class CameraController : MonoBehaviour
 			rotating = true;
 			Vector2 newPos2 = Rotation.RotatePoint(new Vector2(myActualPoint.x, myActualPoint.z), new Vector2(mainCharacterPosition.x, mainCharacterPosition.z), angle);
 			transform.position = new Vector3(newPos2.x, transform.position.y, newPos2.y);
+			myActualPoint = transform.position;
 			transform.LookAt(mainCharacterPosition);
 			NextRotationPosition(false);
 		}

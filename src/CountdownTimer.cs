@@ -44,7 +44,7 @@ public class CountdownTimer : MonoBehaviour
 		{
 			if(m_miliseconds>=100)
 			{
-				if(m_seconds>=60)
+				if(m_seconds>=59)
 				{
 					m_mins+=1;
 					m_seconds = 0;

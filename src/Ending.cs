@@ -24,8 +24,11 @@ public class Ending : MonoBehaviour {
 	public Text  fin_score;
 	private bool end;
 	private bool active_end;
+	private int played_level;
 
 	IEnumerator Start () {
+		// finish moves inlevel to the next level on a win; Retry replays this one.
+		played_level = GameManager.me.inlevel;
 
 		// autre runs before the delay, so the menu and every other Canvas are hidden while
 		// waiting.
@@ -96,6 +99,7 @@ public class Ending : MonoBehaviour {
 			return;
 
 		Debug.Log ("Change Reload");
+		GameManager.me.inlevel = played_level;
 		Application.LoadLevel (GameManager.me.LevelTable[GameManager.me.inlevel % GameManager.me.LevelTable.Length]);
 	}
 	public void change_scene () {

@@ -184,6 +184,7 @@ public class GameManager : MonoBehaviour
  		if (pub_ready)
  		{
  			Invoke("after_pub" , 35);
+ 			pub_ready = false;
  			Debug.Log("PUB ADZ" + pub.ToString());
  			if (pub == Adztype.admob ) AndroidAdMobController.Instance.ShowInterstitialAd(); 
  			if (pub == Adztype.charboost ) AndroidAdMobController.Instance.ShowInterstitialAd();

@@ -73,7 +73,7 @@ public class GroupUi : MonoBehaviour
 
         if (doo == Do.life)
         {
-            if (easy.me.scriptplayer != null)
+            if (easy.me != null && easy.me.scriptplayer != null)
             {
                 // The cast truncates, so 2.9 life shows 2 icons.
                 d = (int)easy.me.scriptplayer.life;
@@ -81,7 +81,7 @@ public class GroupUi : MonoBehaviour
         }
         else if(doo == Do.energie)
         {
-            if (easy.me.scriptplayer != null)
+            if (easy.me != null && easy.me.scriptplayer != null)
             {
                 d = (int)easy.me.scriptplayer.Energie;
             }

@@ -59,14 +59,13 @@ public class Level : MonoBehaviour
 	{
 		 if (!ready)return;
 
-		if (count != lvl.Count-1 )
+		if (count != lvl.Count )
         {
       
   			float  maCount = lvl[count].time;
 			bot [] ennemi = FindObjectsOfType<bot>();
 			if( ennemi.Length == 0 )
 			{
-				count++;       		
 				GameObject go = Instantiate (lvl[count].spawn.gameObject , transform.position , Quaternion.identity) as GameObject; 
 				if (lvl[count].boss)
 				{
@@ -85,6 +84,7 @@ public class Level : MonoBehaviour
 					spawned.GetComponent<bot>().follow = go.transform; 
 					spawned.GetComponent<bot>().iam = i;  
 				}
+				count++;
 			}  
         }   
 	}

@@ -24,6 +24,7 @@ public class MecaBot :MonoBehaviour {
         {
             CancelInvoke();
             Destroy(this);
+            return;
         }
 
         if(strs.Length > 0)

@@ -8,6 +8,7 @@ public class MecaMagnitude :MonoBehaviour {
     public string str = "magnitude";
     // Use this for initialization
     void Start () {
+        last_pos = transform.position;
     }
     	
 	void Update () {
@@ -16,7 +17,7 @@ public class MecaMagnitude :MonoBehaviour {
             meca = gameObject.GetComponentInChildren<Animator>();
             return;
         }
-        else
+        else if (Time.deltaTime > 0)
         {
             // Speed comes from the frame's position change: 0.1 units over 0.02 s gives 5.
             calcul_velocity = (transform.position - last_pos) / Time.deltaTime;

@@ -9,7 +9,7 @@ public class Mecactive : StateMachineBehaviour
     public string nam;
     public override void OnStateEnter(Animator animator,AnimatorStateInfo stateInfo, int layerIndex)
     {
-       foreach(Transform t in animator.gameObject.transform.root.GetComponentsInChildren<Transform>())
+       foreach(Transform t in animator.gameObject.transform.root.GetComponentsInChildren<Transform>(true))
         {
             if(t.name == nam)
             {

@@ -614,6 +614,7 @@ public class Menu : MonoBehaviour
 
         int save_ = Cost;
         int ty = (int)boost;
+        int money_before = GameManager.me.money;
 
 
         Debug.Log("Try Buy" + ty);
@@ -750,7 +751,7 @@ public class Menu : MonoBehaviour
                 }
             }
 
-                if (son_buy != null)
+                if (son_buy != null && GameManager.me.money != money_before)
             {
                 son_buy.Play();
             }

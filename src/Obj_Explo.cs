@@ -46,7 +46,8 @@ public class Obj_Explo : MonoBehaviour {
         {
             life--;
 
-            if (life < 0)
+            // Explodes once, when life first drops below zero.
+            if (life == -1)
             {
                 if (player)
                 {

@@ -166,7 +166,7 @@ public class Patient : MonoBehaviour {
         // 65. This overrides heal's def drift every frame.
         int d = (int)Mathf.PingPong(Time.time, 50) - 25;
 
-        if (iam != -1)
+        if (iam != -1 && nav != null)
         {
             GameManager.me.perso[iam].def = Mathf.Clamp(50 + d, 0, 100);
 

@@ -9,6 +9,7 @@ public class PlayerLoot : MonoBehaviour {
 	public Use use;
 	void Start () {
 		Invoke("rand",1f);
+		coll = GameObject.Find("ZONE").GetComponent<PolygonCollider2D>();
 		this.gameObject.tag = "Player";
 		this.name =  iam.ToString();
 	}
@@ -24,7 +25,7 @@ public class PlayerLoot : MonoBehaviour {
 	void Update () {
 		if (this.gameObject == easy.me.PickObj) {
 			select = true;
-			// coll is set only by rand, first called 1 second after Start.
+			// coll is set at Start, and again by rand.
 			this.gameObject.transform.position = coll.bounds.ClosestPoint (easy.me.hit_pos.transform.position);
 		}else {
 			// select stays true after release, so drop runs on the first frame the item is no

@@ -80,7 +80,7 @@ public class Promo : MonoBehaviour, IPointerDownHandler
 
         Debug.Log("texture Chargée");
 
-        if (hasNetwork)
+        if (hasNetwork && string.IsNullOrEmpty(loadedtexture.error))
         {
             gameObject.GetComponent<RawImage>().texture = loadedtexture.texture;
             Debug.Log("Network Loading External promo pic");

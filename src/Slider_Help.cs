@@ -163,11 +163,11 @@ public class Slider_Help : MonoBehaviour
             
             if (slide.value > value)
             {
-                slide.value++;
+                value++;
             }
             else
             {
-                slide.value--;
+                value--;
             }
             
             fill.color = Grad.Evaluate(slide.value/100.0f);

@@ -369,43 +369,45 @@ public class Txt_Help_gui : MonoBehaviour {
 		if (last != txts)
         {
 
-			// Each branch here parses both last and txts with int.Parse, so both must be integer
-			// strings or it throws. After each branch, last takes the new raw value.
+			// Each branch here parses both last and txts with int.Parse; a blank one counts as 0.
+			// The shown number steps toward the new value, by 10 then by 1, and last keeps it.
 			if (instantaner)
 		    {
+				if (string.IsNullOrEmpty(last)) last = "0";
+				if (txts == string.Empty) txts = "0";
 				
 				if (int.Parse(last) > (int.Parse(txts) + 10))
 			    {
 
-					txt.text = (int.Parse(last) + 10).ToString();
+					txt.text = (int.Parse(last) - 10).ToString();
 
-					last = txts;
+					last = txt.text;
 					}
 
 				if (int.Parse(last) < (int.Parse(txts) - 10))
 			    {
 
-					txt.text = (int.Parse(last) - 10).ToString();
+					txt.text = (int.Parse(last) + 10).ToString();
 					
-					last = txts;
+					last = txt.text;
 					
 					}
 
 
 				if (int.Parse(last) > (int.Parse(txts)))
 			    {
-					txt.text = (int.Parse(last) + 1).ToString();
+					txt.text = (int.Parse(last) - 1).ToString();
 					
-					last = txts;
+					last = txt.text;
 					
 					}
 
 				if (int.Parse(last) < (int.Parse(txts)))
 			    {
 
-					txt.text = (int.Parse(last) - 1).ToString();
+					txt.text = (int.Parse(last) + 1).ToString();
 					
-					last = txts;
+					last = txt.text;
 					
 					}
 		            

@@ -270,8 +270,10 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
     /// </summary>
     void Update()
     {
-        if (Active_On_End && easy.me.isfinish)
+        if (Active_On_End && easy.me != null && easy.me.isfinish)
         {
+            // Fires once at the end of the game.
+            Active_On_End = false;
             after_hit();
         }
 
@@ -323,7 +325,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
 
         // Refreshes button interactability every frame from the current balance. rstat is called
         // here too, so random costs are re-rolled and last_stat is overwritten each frame.
-        if (rstat(money_cost) >= GameManager.me.money && GameManager.me.gemme >= gemme_cost)
+        if (rstat(money_cost) > GameManager.me.money || gemme_cost > GameManager.me.gemme)
         {
             if (bt)
             {
@@ -385,9 +387,9 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
     public void after_hit()
     {
 
-        // rstat is evaluated again at the charge further down. For rand or bonus the amount
-        // checked here can differ from the amount taken there.
-        if (rstat(money_cost) > GameManager.me.money)
+        // The amount checked here is the one charged further down.
+        float money_charge = rstat(money_cost);
+        if (money_charge > GameManager.me.money)
         {
 
             IgotMoney();
@@ -703,7 +705,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         {
             foreach (GameObject go in Obj_Set_Active)
             {
-                go.SetActive(!go.activeInHierarchy);
+                go.SetActive(!go.activeSelf);
             }
             if(Obj_Reactive_after !=0)
             {
@@ -726,7 +728,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         // at 0 so a balance never goes negative.
         GameManager.me.pow += pow;
         GameManager.me.life += rstat(life);
-        GameManager.me.money = (int)Mathf.Clamp(GameManager.me.money - rstat(money_cost), 0, 999999999999999999999f);
+        GameManager.me.money = (int)Mathf.Clamp(GameManager.me.money - money_charge, 0, 999999999999999999999f);
         GameManager.me.gemme = (int)Mathf.Clamp(GameManager.me.gemme - gemme_cost, 0, Mathf.Infinity);
 
 
@@ -854,7 +856,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
     {
         foreach (GameObject go in Obj_Set_Active)
         {
-            go.SetActive(!go.activeInHierarchy);
+            go.SetActive(!go.activeSelf);
         }
     }
 

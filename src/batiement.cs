@@ -52,14 +52,15 @@ public class batiement : MonoBehaviour {
 	public void create()
 	{
 
+		GameObject model = craft;
 		if (craft_random.Length != 0) {
-			craft = craft_random [Random.Range(0,craft_random.Length)];
+			model = craft_random [Random.Range(0,craft_random.Length)];
 		}
 		// Needs an expired cooldown and enough gems; cd resets to one second, limiting spawns to
 		// one per second.
-		if (cd <=0 &&  GameManager.me.gemme >= cost) {
+		if (cd <=0 &&  GameManager.me.gemme >= cost && model != null) {
 			// From here craft holds the spawned instance, not the prefab.
-			craft = (GameObject) Instantiate (craft, pos.position, pos.rotation);
+			craft = (GameObject) Instantiate (model, pos.position, pos.rotation);
 			GameManager.me.gemme -= cost;
 			cd = 1;
 			if (oncreate != null) {

@@ -74,9 +74,9 @@ public class bot : MonoBehaviour {
 		count+= Time.deltaTime;
 		float y = aniX.Evaluate(count*speed);
 		float f = aniY.Evaluate(count*speed);
-		// Only the y from aniY steers the path; x is pulled toward a point scaled by speed and
-		// frame time, drifting the enemy left until it passes -150.
-		Vector3 v  =new Vector3((this.transform.position.x-10)*Time.deltaTime*speed,f,0);
+		// Only the y from aniY steers the path; x is pulled toward a point a step to the left,
+		// scaled by speed and frame time, drifting the enemy left until it passes -150.
+		Vector3 v  =new Vector3(this.transform.position.x-10*Time.deltaTime*speed,f,0);
 		transform.position = Vector3.Lerp(transform.position,v,Time.deltaTime);
 		if(this.transform.position.x< -150) 
 			des();

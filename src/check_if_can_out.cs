@@ -32,7 +32,7 @@ public class check_if_can_out : MonoBehaviour {
 
 	        if (Obj_Set_Active.Length > 0)
 	            foreach (GameObject gm in Obj_Set_Active)
-	                gm.SetActive(!gm.activeInHierarchy);
+	                gm.SetActive(!gm.activeSelf);
 
 
 		if(incar)

@@ -1103,6 +1103,8 @@ public class easy : MonoBehaviour
                 player.SetActive(false);
                 iam = car;
             }
+            // The latch only guards the toggle itself; the next call toggles back.
+            canchange = false;
         }
     }
 
@@ -1209,7 +1211,7 @@ public class easy : MonoBehaviour
         int lm = 1 << obj.layer;
         lm = ~lm;
         // Range is 100 units; on a miss the object's own position is returned unchanged.
-        if (Physics.Raycast(obj.transform.position, (obj.transform.position - obj.transform.up * 0.5f), out hit, 100, lm))
+        if (Physics.Raycast(obj.transform.position, -obj.transform.up, out hit, 100, lm))
         {
             pos = hit.point;
         }

@@ -59,11 +59,9 @@ public class fast_meca : StateMachineBehaviour
 			if (use_at_start != string.Empty) {
 			animator.transform.root.BroadcastMessage ("use_by_name", use_at_start, SendMessageOptions.DontRequireReceiver);
 		}
-			// The first entry only caches Basic_anim and returns, so the first time a state is
-			// entered it skips the remaining effects.
+			// The first entry caches Basic_anim.
 			if (action == null) {
 				action = animator.gameObject.transform.root.gameObject.GetComponentInChildren<Basic_anim> ();
-			return;
 		}
 			action.can_move = canmove;
         	action.invu = isinvu;

@@ -73,6 +73,7 @@ public class fastbouton : MonoBehaviour,IPointerUpHandler,IPointerDownHandler
 		if (sevent!=-1)
 		OnResest(sevent);
         ElapsedTime = 0f;
+        bt.interactable = false;
        
     }
     public void after()

@@ -95,6 +95,7 @@ public class gWeapon : MonoBehaviour {
 
 			if(obj_effect != null) {
 				obj_effect.SetActive(true);
+				StartCoroutine("next_frame");
 			}
 			// Every missile is destroyed after 5 seconds whether or not it hits anything.
 			Destroy(target,5);
@@ -102,8 +103,8 @@ public class gWeapon : MonoBehaviour {
      }
 
 	/// <summary>
-	/// Hides the muzzle effect 0.15 seconds after Start; oneshoot reactivates it and nothing here
-	/// hides it again.
+	/// Hides the muzzle effect 0.15 seconds after Start, and 0.15 seconds after each shot that
+	/// shows it again.
 	/// </summary>
 	private IEnumerator next_frame() {
 		yield return new WaitForSeconds(0.15f);

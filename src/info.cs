@@ -170,7 +170,7 @@ public class info : MonoBehaviour {
                     // Each bot death raises the current perso entry's level. This is skipped when
                     // the list is empty.
                     if (GameManager.me.perso.Count != 0)
-                        GameManager.me.perso[GameManager.me.inperso].level += 1;
+                        GameManager.me.perso[GameManager.me.inperso % GameManager.me.perso.Count].level += 1;
                     // Bosses give 2500 to 4999 score and raise ilvl, which centres the loot levels
                     // in instance_Random.bylvl.
                     if (boss)

@@ -101,7 +101,8 @@ public class instance_Random : MonoBehaviour {
 	void bylvl(){
 		int max = GameManager.me.ilvl;
 		List<GameObject> Sp = GameObject.FindGameObjectsWithTag("Respawn").ToList();
-		for (int i = 0; i < Random.Range(3,7); i++) {
+		int drops = Random.Range(3,7);
+		for (int i = 0; i < drops; i++) {
 			int r = Random.Range(0,Sp.Count);
 			// The level is drawn from ilvl-10 to ilvl+9 and clamped to indices of invo.me.all;
 			// ilvl 3 gives 0 to 12.

@@ -21,7 +21,7 @@ public class oeuf : MonoBehaviour {
 		transform.eulerAngles= fix_rot;
 		transform.localScale= fix_scale;
 
-		float x= Random.Range(1,2);
+		float x= Random.Range(1f,2f);
 		transform.localScale= new Vector3(x,x,x);
 
 	}

@@ -120,7 +120,6 @@ public class rpg : MonoBehaviour {
 		target_all.Clear ();
 		// Only occupied blocks of another team count as enemies.
 		bb = pos.block_hit.Where(b => b.team != -1 && b.team != team).ToList();	//Refresh don't look on top of you
-		target_all = bb.Select(b => b.unit).ToList();
 		for (int i = 0; i < bb.Count; i++) {
 			if (bb [i].unit != null) {
 				target_all.Add (bb [i].unit);
@@ -247,7 +246,7 @@ public class rpg : MonoBehaviour {
 					shoot (target_all);
 			} 
 			
-			Vector3 copieTarget = calcul_velocity; 					//Besoin de la ROTATION
+			Vector3 copieTarget = transform.position + calcul_velocity; 					//Besoin de la ROTATION
 			copieTarget.y = transform.position.y;
 			transform.LookAt (copieTarget);
 		} else if (Time.time > nextFire && !iplay) {

@@ -50,12 +50,10 @@ public class start : StateMachineBehaviour
     // OnStateEnter is called when a transition starts and the state machine starts to evaluate this state
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        // The first callback only looks up action and returns, so that first enter does none of
-        // the work below. Later enters run normally.
+        // The first callback looks up action.
         if (action == null)
         {
             action = animator.gameObject.transform.root.gameObject.GetComponentInChildren<Basic_anim>();
-            return;
         }
         if (back_in_pos)
         {

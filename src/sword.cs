@@ -49,14 +49,15 @@ public class sword : MonoBehaviour
         if (read)
         {
             Collider[] col = Physics.OverlapSphere(transform.position, size);
+            // Each info takes one hit a swing, however many of its colliders are in range or in lobj.
+            List<info> touched = new List<info>();
             for (int i = 0; i < col.Length; i++)
             {
                 Debug.Log(string.Empty + col[i].transform.root.name);
-                // Each collider is checked on its own. A root with several colliders in range, or
-                // one also held in lobj, gets takedmg more than once.
                 if (col[i].gameObject.transform.root.GetComponentInChildren<info>() != null)
-                    if (col[i].gameObject.transform.root.GetComponentInChildren<info>() != action)
+                    if (col[i].gameObject.transform.root.GetComponentInChildren<info>() != action && !touched.Contains(col[i].gameObject.transform.root.GetComponentInChildren<info>()))
                     {
+                        touched.Add(col[i].gameObject.transform.root.GetComponentInChildren<info>());
                         col[i].gameObject.transform.root.GetComponentInChildren<info>().takedmg(action);
 
                     }
@@ -68,8 +69,9 @@ public class sword : MonoBehaviour
                 {
                     // Entries can be destroyed while still in the list, so null ones are skipped.
                     if (lobj[i] != null)
-                        if (lobj[i].root.GetComponentInChildren<info>() != action)
+                        if (lobj[i].root.GetComponentInChildren<info>() != action && !touched.Contains(lobj[i].root.GetComponentInChildren<info>()))
                         {
+                            touched.Add(lobj[i].root.GetComponentInChildren<info>());
                             lobj[i].root.GetComponentInChildren<info>().takedmg(action);
 
                         }

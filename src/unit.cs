@@ -171,7 +171,7 @@ public class unit : MonoBehaviour {
 		Vector3 pos;
 		pos= transform.position;
 		Vector2 ra= Random.insideUnitCircle*2.5f;
-		pos+= new Vector3(ra.x,ra.y,pos.z);
+		pos+= new Vector3(ra.x,ra.y,0);
 		pos= zone.ClosestPointOnBounds(pos);
 
 		if(lvl!=4){
@@ -208,9 +208,9 @@ public class unit : MonoBehaviour {
 
 
 		//	move PNJ aleatoirement
-		if(canmove || gameObject!=evo.me.Select){
+		if(canmove && gameObject!=evo.me.Select){
 
-			// A selected unit is held only while canmove is false. Speed is in units per second.
+			// A selected unit is held, and a new one waits for canmove. Speed is in units per second.
 			transform.position= Vector3.MoveTowards(transform.position,gopos,Time.deltaTime*speed);
 
 		}

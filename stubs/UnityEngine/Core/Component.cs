@@ -19,6 +19,7 @@ public partial class Component : Object {
   public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
   public T GetComponentInChildren<T>() => _gameObject.GetComponentInChildren<T>();
   public T[] GetComponentsInChildren<T>() => _gameObject.GetComponentsInChildren<T>();
+  public T[] GetComponentsInChildren<T>(bool includeInactive) => _gameObject.GetComponentsInChildren<T>(includeInactive);
   public T GetComponentInParent<T>() => _gameObject.GetComponentInParent<T>();
 
   public void BroadcastMessage(string methodName, SendMessageOptions options) => _gameObject.BroadcastMessage(methodName, options);

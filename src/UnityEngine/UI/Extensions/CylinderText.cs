@@ -24,7 +24,7 @@ namespace UnityEngine.UI.Extensions
         {
             if (!IsActive()) {return;}
             int count = vh.currentVertCount;
-            if (!IsActive() || count == 0)
+            if (!IsActive() || count == 0 || radius == 0)
             {
                 return;
             }

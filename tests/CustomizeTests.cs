@@ -37,5 +37,9 @@ public class CustomizeTests
         Assert.Equal(new[] { 0f, 0f, 50f }, new[] { skin.GetBlendShapeWeight(0), skin.GetBlendShapeWeight(1), skin.GetBlendShapeWeight(2) });
         for (int i = 0; i < 6; i++) d.Do("click Fatter");   // weight +10 on shapes 1 and 2
         Assert.Equal(new[] { 60f, 100f }, new[] { skin.GetBlendShapeWeight(1), skin.GetBlendShapeWeight(2) });
+        GameManager.me.money = 0;                           // a free button still works with no money
+        d.Do("wait 0.1");
+        d.Do("click Fatter");
+        Assert.Equal(70f, skin.GetBlendShapeWeight(1));
     }
 }

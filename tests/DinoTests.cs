@@ -20,6 +20,9 @@ public class DinoTests
         d.Do("swipe " + Game.At(Dinos(0, 1)[0].transform.position) + " " + Game.At(Dinos(0, 1)[1].transform.position));
         unit two = Dinos(0, 2).Single();
         Assert.Empty(Dinos(0, 1));
+        Vector3 born = two.transform.position;
+        d.Do("wait 1");
+        Assert.Equal(born, two.transform.position);         // it grows in where it was made
         Assert.Contains("[Canvas_unit(Clone)/txt_star] 4", Game.Log);
         Assert.Contains("[Canvas_unit(Clone)/txt_life] 20", Game.Log);
         Assert.Equal(two.gameObject, two.myui.GetComponent<WorldPositionUI>().worldObject);

@@ -24,6 +24,8 @@ public class FightTests
         info bot = Bot(), hero = easy.me.scriptplayer;
         Assert.True(Vector3.Distance(bot.transform.position, hero.transform.position) < 2);
         d.Do("click atk");
+        Assert.Equal(12 - hero.pow_atk, bot.life);           // the first entry into atk already swings
+        Assert.True(hero.transform.Find("slash").gameObject.activeSelf);   // Mecactive finds it while inactive
         d.Do("wait 1");
         Assert.Equal(12 - hero.pow_atk, bot.life);
         Assert.Contains(Object.FindObjectsOfType<txtdmg>(), t => t.text.text.Trim() == "4");
@@ -46,8 +48,11 @@ public class FightTests
         d.Do("click atk");
         Assert.Equal(45, hero.Energie);
         Assert.True(fill.fillAmount < 0.25f);
+        d.Do("click atk");                          // still filling: the press does nothing
+        Assert.Equal(45, hero.Energie);
         d.Do("wait 8");
         Assert.Equal(1, fill.fillAmount);
+        Assert.True(GameObject.Find("atk").GetComponent<Button>().interactable);
         Assert.True(hero.life < 400 && hero.Energie > 45);   // the bot's sword: life down, energy up
     }
 

@@ -35,6 +35,17 @@ public class LevelTests
     }
 
     [Fact]
+    public void Retry_after_a_win_replays_the_level_just_won()
+    {
+        Driver d = Game.Start("Level1");
+        ToGoal(d);
+        Assert.Equal(1, GameManager.me.inlevel);
+        d.Do("click Retry");
+        Assert.Equal("Level1", Application.loadedLevelName);
+        Assert.Equal(0, GameManager.me.inlevel);
+    }
+
+    [Fact]
     public void Escape_loses_keeps_the_level_and_Retry_replays_it()
     {
         Driver d = Game.Start("Level1");

@@ -14,6 +14,7 @@ public class ShopTests
         Assert.Equal(1, Menu.me.page);
         Assert.True(GameManager.me.car[1].igot);
         Assert.Equal(money - Menu.me.Cost * 1, GameManager.me.money);
+        Assert.Equal(GameManager.me.car[1].speed, GameObject.Find("slider_speed").GetComponent<Slider>().value);
     }
 
     [Fact]

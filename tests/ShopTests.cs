@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -15,6 +16,7 @@ public class ShopTests
         Assert.True(GameManager.me.car[1].igot);
         Assert.Equal(money - Menu.me.Cost * 1, GameManager.me.money);
         Assert.Equal(GameManager.me.car[1].speed, GameObject.Find("slider_speed").GetComponent<Slider>().value);
+        Assert.Equal(new[] { "2", "1" }, new[] { "txt_speed", "txt_nitro" }.Select(n => GameObject.Find(n).GetComponent<Text>().text));   // speed, nitro
     }
 
     [Fact]

@@ -71,7 +71,7 @@ public class fastvelocity : MonoBehaviour
 		
 		transform.Rotate (value_rotation * factorTime, space);
 		 if (rig != null)
-            rig.velocity = velocity * factorTime;
+            rig.velocity = velocity;
 
 		if (grow) { 
 		// Drags the follower's lower x bound along with this object.

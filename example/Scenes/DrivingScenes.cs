@@ -78,7 +78,7 @@ public static partial class Scenes
         GameObject truck = Go("Truck", new Vector3(-4, 1, 30));
         Add<Rigidbody>(truck, r => r.useGravity = false);
         Add<BoxCollider>(truck);
-        Add<fastvelocity>(truck, f => f.velocity = new Vector3(0, 0, 300));
+        Add<fastvelocity>(truck, f => f.velocity = new Vector3(0, 0, 6));
         for (int i = 1; i <= 2; i++)
             Add<BoxCollider>(Go("Coin" + i, new Vector3(0, 1, 10 * i), null, "Finish"), b => b.isTrigger = true);
 

@@ -66,8 +66,8 @@ public class Ending : MonoBehaviour {
 
 	}
 	IEnumerator Star(){
-		// The level is read once: on a win, finish moves inlevel to the next level during the reveal.
-		int star_level = GameManager.me.inlevel % GameManager.me.lvl_star.Count;
+		// The level played: on a win, finish moves inlevel to the next level during the reveal.
+		int star_level = played_level % GameManager.me.lvl_star.Count;
 		if (easy.me.youwin) {
 			// The star is added before the reveal; the modulo keeps the index within lvl_star.
 			GameManager.me.lvl_star [star_level]++;

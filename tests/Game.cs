@@ -31,12 +31,15 @@ public static class Game
     }
 
     /// <summary>Runs the commands and returns what the game printed on the console meanwhile (the stand-ins' logs).</summary>
-    public static string Printed(Driver d, params string[] commands)
+    public static string Printed(Driver d, params string[] commands) => Printed(() => { foreach (string c in commands) d.Do(c); });
+
+    /// <summary>Runs the action (a start, say) and returns what the game printed on the console meanwhile.</summary>
+    public static string Printed(Action run)
     {
         var o = new StringWriter();
         TextWriter was = Console.Out;
         Console.SetOut(o);
-        try { foreach (string c in commands) d.Do(c); }
+        try { run(); }
         finally { Console.SetOut(was); }
         return o.ToString();
     }

@@ -7,13 +7,8 @@ public class VillageTests
     [Fact]
     public void Tapped_patient_is_selected_and_cared_at_the_station_and_the_house_crafts_for_gems_until_short()
     {
-        var printed = new System.IO.StringWriter();
-        System.IO.TextWriter was = System.Console.Out;
-        System.Console.SetOut(printed);
-        Driver d;
-        try { d = Game.Start("Village"); }
-        finally { System.Console.SetOut(was); }
-        Assert.DoesNotContain("Exception", printed.ToString());   // no patient's Update before its agent exists
+        Driver d = null;
+        Assert.DoesNotContain("Exception", Game.Printed(() => d = Game.Start("Village")));   // no patient's Update before its agent exists
         Patient p = GameObject.Find("Patient1").GetComponent<Patient>();
         d.Do("tap " + Game.At(p.transform.position + Vector3.up));
         Assert.Equal(1, GameManager.me.inperso);

@@ -1,4 +1,4 @@
-// Job 9: the Damier scene — taps move the selected unit, neighbours fight, the match ends when a side is gone.
+// The Damier scene — taps move the selected unit, neighbours fight, the match ends when a side is gone.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 8: the Dino scene — eggs hatch, twins merge, the level-4 dino fights the boss.
+// The Dino scene — eggs hatch, twins merge, the level-4 dino fights the boss.
 using System.Linq;
 using UnityEngine;
 using Xunit;

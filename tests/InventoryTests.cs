@@ -1,4 +1,4 @@
-// Job 7: the Inventory scene — shop, bag and equipment cards, loot pickups, and what is saved.
+// The Inventory scene — shop, bag and equipment cards, loot pickups, and what is saved.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -24,7 +24,7 @@ public static partial class Scenes
             if (m.GetCustomAttribute<PrefabsAttribute>() != null) m.Invoke(null, null);
             SceneAttribute s = m.GetCustomAttribute<SceneAttribute>();
             if (s != null)
-                foreach (string n in s.Names) { string name = n; Host.RegisterScene(name, () => m.Invoke(null, m.GetParameters().Length == 1 ? new object[] { name } : null)); }
+                foreach (string name in s.Names) { Host.RegisterScene(name, () => m.Invoke(null, m.GetParameters().Length == 1 ? new object[] { name } : null)); }
         }
     }
 
@@ -63,7 +63,7 @@ public static partial class Scenes
             else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
             else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
             else if (t.IsClass && t.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null && t.Assembly != typeof(Scenes).Assembly)
-            { object v = Activator.CreateInstance(t); f.SetValue(o, v); }
+            { f.SetValue(o, Activator.CreateInstance(t)); }
         }
     }
 

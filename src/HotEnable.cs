@@ -3,7 +3,6 @@ using UnityEngine;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class HotEnable : MonoBehaviour {
 

@@ -422,7 +422,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         if (reactive_after != 0)
         {
 
-            Invoke("reactive", (float)reactive_after);
+            Invoke("reactive", reactive_after);
         }
 
         if (info != string.Empty)
@@ -527,7 +527,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         if (Insta != null)
         {
             GameObject go;
-            go = (GameObject)Instantiate(Insta, transform.position + instant_offset, transform.rotation);
+            go = Instantiate(Insta, transform.position + instant_offset, transform.rotation);
             go.transform.parent = transform;
             Destroy(go, Insta_destroy_after);
         }
@@ -536,7 +536,7 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         if (Insta_forever != null)
         {
             GameObject go;
-            go = (GameObject)Instantiate(Insta_forever, transform.position + instant_offset, transform.rotation);
+            go = Instantiate(Insta_forever, transform.position + instant_offset, transform.rotation);
             go.transform.parent = transform;
         }
 
@@ -952,11 +952,11 @@ public class Use : MonoBehaviour, UnityEngine.EventSystems.IPointerUpHandler, Un
         // above 0, a further 100 to 249 is subtracted.
         if (st == Stat.hit)
         {
-            int logLife = GameManager.me.inlevel;
+            int logLevel = GameManager.me.inlevel;
             int lL = 1;
-            while (logLife >= 10)
+            while (logLevel >= 10)
             {
-                logLife = logLife / 10;
+                logLevel = logLevel / 10;
                 lL++;
             }
             r = r - (GameManager.me.def - (((float)GameManager.me.inlevel + 1) * (lL + 1) * 10));

@@ -318,26 +318,26 @@ public class easy : MonoBehaviour
         if (so == Sonnore.nothing)
             return;
 
-        AudioSource[] one = null;
-        AudioSource use;
+        AudioSource[] sources = null;
+        AudioSource source;
 
         if (so == Sonnore.sonatk)
-            one = sonatk;
+            sources = sonatk;
         if (so == Sonnore.sonhit)
-            one = sonhit;
+            sources = sonhit;
         if (so == Sonnore.sonclick)
-            one = sonclick;
+            sources = sonclick;
         if (so == Sonnore.sonbonus)
-            one = sonbonus;
+            sources = sonbonus;
 
         // Each call picks a random source from the group and varies pitch (0.9–1.1) and volume
         // (0.6–0.8) so repeats don't sound identical.
-        if (one.Length > 0)
+        if (sources.Length > 0)
         {
-            use = one[Random.Range(0, one.Length)];
-            use.pitch = Random.Range(0.9f, 1.1f);
-            use.volume = Random.Range(0.6f, 0.8f);
-            use.PlayOneShot(use.clip);
+            source = sources[Random.Range(0, sources.Length)];
+            source.pitch = Random.Range(0.9f, 1.1f);
+            source.volume = Random.Range(0.6f, 0.8f);
+            source.PlayOneShot(source.clip);
         }
     }
 
@@ -451,9 +451,9 @@ public class easy : MonoBehaviour
     public void Create_car()
     {
         // The car always spawns at the first "Respawn" point.
-        GameObject create = pozRespawn[0];
+        GameObject spawn_point = pozRespawn[0];
         GameObject temp = Instantiate(GameManager.me.car[GameManager.me.incar].iam,
-        create.transform.position, create.transform.rotation) as GameObject;
+        spawn_point.transform.position, spawn_point.transform.rotation);
         temp.SetActive(true);
         iam = temp;
 
@@ -464,9 +464,9 @@ public class easy : MonoBehaviour
 
     public void Create_Perso(int iam_int)
     {
-        GameObject create = pozRespawn[0];
+        GameObject spawn_point = pozRespawn[0];
         GameObject temp = Instantiate(GameManager.me.perso[GameManager.me.inperso].iam,
-        create.transform.position, create.transform.rotation) as GameObject;
+        spawn_point.transform.position, spawn_point.transform.rotation);
         temp.SetActive(true);
         if (temp.GetComponentInChildren<Basic_anim>() != null)
         {
@@ -491,13 +491,13 @@ public class easy : MonoBehaviour
     {
         pozRespawn = GameObject.FindGameObjectsWithTag("Respawn");
         // Index 1 requires at least two "Respawn"-tagged objects in the scene.
-        GameObject create = pozRespawn[1];
+        GameObject spawn_point = pozRespawn[1];
 
         GameObject what_boss = GameManager.me.perso[GameManager.me.inlevel % GameManager.me.perso.Count].iam;
         // The boss is chosen by level, wrapping around the bot array: with 3 bots, inlevel 4 picks
         // bot[1].
         what_boss = bot[GameManager.me.inlevel % bot.Length]; ;
-        GameObject temp = Instantiate(what_boss, create.transform.position, create.transform.rotation) as GameObject;
+        GameObject temp = Instantiate(what_boss, spawn_point.transform.position, spawn_point.transform.rotation);
 
         temp.SetActive(true);
         temp.name = "Boss";
@@ -522,7 +522,7 @@ public class easy : MonoBehaviour
         GameObject the_bot = bot[Random.Range(0, bot.Length)];
         // Position and rotation draw separate random indices, so a bot may face the way of a
         // different spawn point.
-        GameObject temp = Instantiate(the_bot, pozRespawn[Random.Range(0, pozRespawn.Length)].transform.position, pozRespawn[Random.Range(0, pozRespawn.Length)].transform.rotation) as GameObject;
+        GameObject temp = Instantiate(the_bot, pozRespawn[Random.Range(0, pozRespawn.Length)].transform.position, pozRespawn[Random.Range(0, pozRespawn.Length)].transform.rotation);
         temp.SetActive(true);
         // Every component under the bot gets Set_bot(true); children without that method are
         // ignored.
@@ -554,7 +554,7 @@ public class easy : MonoBehaviour
         GameObject[] respawn = GameObject.FindGameObjectsWithTag("Respawn");
         Vector3 vecrep = respawn[Random.Range(0, respawn.Length)].transform.position;
 
-        GameObject ok = Instantiate(repop1, vecrep, Quaternion.identity) as GameObject;
+        GameObject spawned = Instantiate(repop1, vecrep, Quaternion.identity);
     }
 
 
@@ -563,7 +563,7 @@ public class easy : MonoBehaviour
         GameObject[] respawn = GameObject.FindGameObjectsWithTag("Finish");
         Vector3 vecrep = respawn[Random.Range(0, respawn.Length)].transform.position;
 
-        GameObject ok = Instantiate(repop2, vecrep, Quaternion.identity) as GameObject;
+        GameObject spawned = Instantiate(repop2, vecrep, Quaternion.identity);
     }
 
 
@@ -643,7 +643,7 @@ public class easy : MonoBehaviour
         if (!isfinish)
         {
             RaycastHit hit;
-            Ray TouchRay = Camera.main.ScreenPointToRay(((Vector3)(gesture.position)));
+            Ray TouchRay = Camera.main.ScreenPointToRay(gesture.position);
 
             // Only colliders in layer_ground, up to 5000 units away, are hit.
             if (Physics.Raycast(TouchRay, out hit, 5000f, layer_ground.value))
@@ -660,28 +660,28 @@ public class easy : MonoBehaviour
 
     }
 
-    public void Super_info(int me)
+    public void Super_info(int index)
     {
         // The modulo wraps any index into the array, so super_info must not be empty.
-        info = super_info[me % super_info.Length];
+        info = super_info[index % super_info.Length];
     }
 
 
-    public void Super_obj(int me)
+    public void Super_obj(int index)
     {
-        foreach (GameObject ok in super_obj)
-            ok.SetActive(false);
+        foreach (GameObject obj in super_obj)
+            obj.SetActive(false);
 
         // Exactly one random object is shown, then all are hidden again after 1.5 s.
-        int hitt = Random.Range(0, super_obj.Length);
-        super_obj[hitt].SetActive(true);
+        int pick = Random.Range(0, super_obj.Length);
+        super_obj[pick].SetActive(true);
         Invoke("superafter", 1.5f);
     }
 
     public void superafter()
     {
-        foreach (GameObject ok in super_obj)
-            ok.SetActive(false);
+        foreach (GameObject obj in super_obj)
+            obj.SetActive(false);
     }
 
 
@@ -834,7 +834,7 @@ public class easy : MonoBehaviour
         me.son_push_bonus.Play();
         groundready = true;
         // The explosion spawns at this controller's own position and is destroyed after 5 s.
-        GameObject effect2 = (GameObject)Instantiate(me.explosion, transform.position, Quaternion.identity);
+        GameObject effect2 = Instantiate(me.explosion, transform.position, Quaternion.identity);
         Destroy(effect2, 5.0f);
         Invoke("after_ground", 1.75f);
     }
@@ -863,7 +863,7 @@ public class easy : MonoBehaviour
     {
         if (Hitme != null)
         {
-            GameObject temp = (GameObject)Instantiate(Grenade, Hitme.gameObject.transform.position, Random.rotation);
+            GameObject temp = Instantiate(Grenade, Hitme.gameObject.transform.position, Random.rotation);
         }
     }
 
@@ -1166,10 +1166,10 @@ public class easy : MonoBehaviour
         float nearestDistance = 1000;
         foreach (GameObject instance in arrayPlayers)
         {
-            float temp = Vector3.Distance(instance.transform.position, pos);
-            if (temp < nearestDistance)
+            float distance = Vector3.Distance(instance.transform.position, pos);
+            if (distance < nearestDistance)
             {
-                nearestDistance = temp;
+                nearestDistance = distance;
                 nearestPlayer = instance;
             }
         }
@@ -1182,19 +1182,19 @@ public class easy : MonoBehaviour
     ////------------
     public GameObject loin(List<GameObject> arrayPlayers, Vector3 pos)
     {
-        GameObject nearestPlayer = null;
-        float nearestDistance = -1000;
+        GameObject farthestPlayer = null;
+        float farthestDistance = -1000;
         foreach (GameObject instance in arrayPlayers)
         {
-            float temp = Vector3.Distance(instance.transform.position, pos);
-            if (temp > nearestDistance)
+            float distance = Vector3.Distance(instance.transform.position, pos);
+            if (distance > farthestDistance)
             {
-                nearestDistance = temp;
-                nearestPlayer = instance;
+                farthestDistance = distance;
+                farthestPlayer = instance;
             }
         }
 
-        return nearestPlayer;
+        return farthestPlayer;
 
 
 
@@ -1226,16 +1226,13 @@ public class easy : MonoBehaviour
         float x = UnityEngine.Random.Range(bb.min.x, bb.max.x);
         float y = UnityEngine.Random.Range(bb.min.y, bb.max.y);
         float z = UnityEngine.Random.Range(bb.min.z, bb.max.z);
-        Vector3 pos = new Vector3(x, y, z);
-        return pos;
+        return new Vector3(x, y, z);
     }
     ////////////
 
     public float Calcul_dmg()
     {
         // Damage comes from GameManager, is rounded down, and is logged for the dps window.
-        float start = 10;
-
         float result = GameManager.me.Calcul(cc.Player_dmg);
         result = Mathf.Floor(result);
         last_dmg = result;
@@ -1283,7 +1280,6 @@ public class easy : MonoBehaviour
     /// </summary>
     public GameObject[] getpos(Tagg tagg)
     {
-        GameObject[] go = GameObject.FindGameObjectsWithTag(tagg.ToString());
-        return go;
+        return GameObject.FindGameObjectsWithTag(tagg.ToString());
     }
 }

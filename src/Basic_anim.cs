@@ -272,7 +272,7 @@ public class Basic_anim : MonoBehaviour
 
         if (skill != null)
         {
-            GameObject objskill = (GameObject)UnityEngine.GameObject.Instantiate(skill, this.transform.position, this.transform.rotation);
+            GameObject objskill = UnityEngine.GameObject.Instantiate(skill, this.transform.position, this.transform.rotation);
             objskill.transform.localScale = this.transform.localScale;
             objskill.transform.parent = transform;
             objskill.SetActive(true);
@@ -399,9 +399,9 @@ public class Basic_anim : MonoBehaviour
             {
                 Vector3 pos = transform.position;
 
-                GameObject bb = Instantiate(action.attackFX, pos, transform.rotation) as GameObject;
-                bb.transform.parent = transform;
-                Destroy(bb, 1.5f);
+                GameObject fx = Instantiate(action.attackFX, pos, transform.rotation);
+                fx.transform.parent = transform;
+                Destroy(fx, 1.5f);
             }
             if (action.soundFX != null)
             {
@@ -454,7 +454,7 @@ public class Basic_anim : MonoBehaviour
     public void Explosion(GameObject expl)
     {
         UnityEngine.Debug.Log("Explosion");
-        GameObject effect = Instantiate(expl, transform.position, Quaternion.identity) as GameObject;
+        GameObject effect = Instantiate(expl, transform.position, Quaternion.identity);
         // The sweep has radius 15 and a 15-unit upward travel from the centre. Every collider it
         // touches, except this object, receives dmg_explo.
         RaycastHit[] hits = Physics.SphereCastAll(transform.position, 15, transform.up, 15);
@@ -468,8 +468,8 @@ public class Basic_anim : MonoBehaviour
     }
     public void Shoot(GameObject obj)
     {
-        GameObject bb = Instantiate(obj, transform.position + shootpos, transform.rotation) as GameObject;
-        Destroy(bb, 1);
+        GameObject shot = Instantiate(obj, transform.position + shootpos, transform.rotation);
+        Destroy(shot, 1);
     }
     public void begin_anim()
     {
@@ -480,9 +480,9 @@ public class Basic_anim : MonoBehaviour
         Vector3 pos = transform.position;
         control.jump_start = pos.y;
     }
-    public void setboost(float bb)
+    public void setboost(float value)
     {
-        boost = bb;
+        boost = value;
         UnityEngine.Debug.Log("setboot");
 
     }
@@ -527,18 +527,18 @@ public class Basic_anim : MonoBehaviour
         control.gravity = false;
 
     }
-    public void dmg_explo(Basic_anim action)
+    public void dmg_explo(Basic_anim source)
     {
-        float Distance_now = Vector3.Distance(transform.position, action.gameObject.transform.position);
+        float Distance_now = Vector3.Distance(transform.position, source.gameObject.transform.position);
 
         // Knockback falls off linearly with distance and reaches zero at 10 units. At distance 4,
         // strength is 6, the horizontal push is 3 per unit direction, and the vertical part is
         // multiplied again by 6.
         Distance_now = Mathf.Clamp(10 - Distance_now, 0, 10);
 
-        Vector3 totar = (transform.position - action.gameObject.transform.position).normalized * Distance_now / 2;
-        totar.y *= Distance_now;
-        velocity_boost_on_impact += totar;
+        Vector3 knockback = (transform.position - source.gameObject.transform.position).normalized * Distance_now / 2;
+        knockback.y *= Distance_now;
+        velocity_boost_on_impact += knockback;
 
         // Each explosion costs exactly one life regardless of distance and always adds 25 score.
         stat.life--;
@@ -653,14 +653,14 @@ public class Basic_anim : MonoBehaviour
         }
         else
         {
-            GameObject[] ele = GameObject.FindGameObjectsWithTag("Respawn");
-            if (ele.Length != 0)
+            GameObject[] spawns = GameObject.FindGameObjectsWithTag("Respawn");
+            if (spawns.Length != 0)
             {
-                Target_move = ele[UnityEngine.Random.Range(0, ele.Length)];
+                Target_move = spawns[UnityEngine.Random.Range(0, spawns.Length)];
             }
-            if (ele.Length != 0)
+            if (spawns.Length != 0)
             {
-                Target_now = ele[UnityEngine.Random.Range(0, ele.Length)];
+                Target_now = spawns[UnityEngine.Random.Range(0, spawns.Length)];
             }
         }
     }
@@ -842,9 +842,9 @@ public class Basic_anim : MonoBehaviour
 
     {
 
-        GameObject[] ele = GameObject.FindGameObjectsWithTag("Respawn");
-        GameObject crush = easy.me.proche(ele.ToList(), easy.me.iam.transform.position);
-        transform.position = crush.transform.position;
+        GameObject[] spawns = GameObject.FindGameObjectsWithTag("Respawn");
+        GameObject nearest = easy.me.proche(spawns.ToList(), easy.me.iam.transform.position);
+        transform.position = nearest.transform.position;
         velocity = Vector3.zero;
     }
     void LateUpdate()

@@ -88,9 +88,9 @@ public class GameManager : MonoBehaviour
         double last_game = loaded.TotalHours;
         Debug.Log("last game: " + last_game);
 
-        int plop = (int) Mathf.Abs((float)last_game);
-        pow = Mathf.Clamp(pow+plop ,0 , 12);
-        gold_bonus = Mathf.Clamp(plop , 0 , 12) * 100 ;
+        int hours_away = (int) Mathf.Abs((float)last_game);
+        pow = Mathf.Clamp(pow+hours_away ,0 , 12);
+        gold_bonus = Mathf.Clamp(hours_away , 0 , 12) * 100 ;
         money += gold_bonus;
         if (gold_bonus > 0)     Give_money();
 
@@ -533,7 +533,7 @@ public class GameManager : MonoBehaviour
 
     public string txt_int(float txt)
     {
-        float num_2 = txt;
+        float original = txt;
         this.myNum = new List<string>();
         this.myNum.Add(string.Empty);
         this.myNum.Add("K");
@@ -549,7 +549,7 @@ public class GameManager : MonoBehaviour
         this.myNum.Add("Z");
         this.myNum.Add("E");
         this.myNum.Add("D");
-        string a = string.Empty;
+        string suffix = string.Empty;
         int num = 0;
         while (txt >= 1000f)
         {
@@ -558,18 +558,18 @@ public class GameManager : MonoBehaviour
         }
         if (this.myNum.Count <= num)
         {
-            a = "X";
+            suffix = "X";
         }
         else
         {
-             a = this.myNum[num];          
+             suffix = this.myNum[num];          
         }
         string str = txt.ToString("n0");
         if (txt == 0f)
         {
             str = "0";
         }
-        if (num_2 > 1000f)
+        if (original > 1000f)
         {
             if (str.Length == 1)
             {
@@ -581,9 +581,9 @@ public class GameManager : MonoBehaviour
             }
         }       
       
-        return string.Format("{0} {1}", str, a);
+        return string.Format("{0} {1}", str, suffix);
     }
-    public float Calcul(cc doo)
+    public float Calcul(cc kind)
     {
         float result = 0;
 
@@ -595,7 +595,7 @@ public class GameManager : MonoBehaviour
             num2 /= 10f;
             num_2++;
         }
-        switch (doo)
+        switch (kind)
         {
             case cc.Player_life:
                 if (me.perso.Count != 0)
@@ -613,25 +613,25 @@ public class GameManager : MonoBehaviour
                     num += GameManager.me.perso[GameManager.me.inperso].atk + 1;
                 }
                 num *= GameManager.me.inweapon + 1;
-                float num3 = GameManager.me.atk + GameManager.me.mtk + GameManager.me.def + num;
+                float dmg = GameManager.me.atk + GameManager.me.mtk + GameManager.me.def + num;
 
-                num3 *= GameManager.me.inweapon + 1;
-                num3 += UnityEngine.Random.Range(GameManager.me.inweapon * -2, 2 * GameManager.me.inweapon);
+                dmg *= GameManager.me.inweapon + 1;
+                dmg += UnityEngine.Random.Range(GameManager.me.inweapon * -2, 2 * GameManager.me.inweapon);
                 if (this.factor_degat_multiple != 1)
                 {
-                    num3 += this.factor_degat_multiple;
+                    dmg += this.factor_degat_multiple;
                     this.factor_degat_multiple = 1;
                     Debug.Log("MULTIPLE");
                 }
-                result = num3;
+                result = dmg;
       
             break;
             case cc.Boss_atk:
-                num2 = (float)(GameManager.me.def + (GameManager.me.inlevel + 1) * (num_2 + 1) * 10);
+                num2 = GameManager.me.def + (GameManager.me.inlevel + 1) * (num_2 + 1) * 10;
                 num2 = Mathf.Abs(num2);
                 if (num2 < 0f)
                 {
-                    num2 += (float)UnityEngine.Random.Range(15, 30);
+                    num2 += UnityEngine.Random.Range(15, 30);
                 }
                 
                 result = num2;

@@ -246,7 +246,7 @@ public class Menu : MonoBehaviour
             Destroy(new_item);
         }
 
-        new_item = (GameObject)Instantiate(iam, pose.position, pose.rotation);
+        new_item = Instantiate(iam, pose.position, pose.rotation);
         
 
 
@@ -266,20 +266,20 @@ public class Menu : MonoBehaviour
 
 
 
-        foreach (MonoBehaviour tomate in new_item.GetComponentsInChildren<MonoBehaviour>())
+        foreach (MonoBehaviour script in new_item.GetComponentsInChildren<MonoBehaviour>())
         {
-            tomate.enabled = false;
+            script.enabled = false;
         }
 
-        foreach (Rigidbody tomate in new_item.GetComponentsInChildren<Rigidbody>())
+        foreach (Rigidbody body in new_item.GetComponentsInChildren<Rigidbody>())
         {
-            tomate.useGravity = false;
-            tomate.isKinematic = true;
+            body.useGravity = false;
+            body.isKinematic = true;
         }
 
-        foreach (Camera tomate in new_item.GetComponentsInChildren<Camera>())
+        foreach (Camera cam in new_item.GetComponentsInChildren<Camera>())
         {
-            tomate.gameObject.SetActive(false);
+            cam.gameObject.SetActive(false);
         }
 
         new_item.AddComponent<HotEnable>();
@@ -295,12 +295,12 @@ public class Menu : MonoBehaviour
     {
         if (Focus!=null)
         {
-            Vector3 xx = Focus.transform.localPosition;
-            if (xx.x>fake_occlusion.x)
+            Vector3 focus_pos = Focus.transform.localPosition;
+            if (focus_pos.x>fake_occlusion.x)
             {
                 Focus.transform.localPosition = new Vector3(fake_occlusion.x, Focus.transform.localPosition.y, Focus.transform.localPosition.z);
             }
-            if (xx.x<fake_occlusion.y)
+            if (focus_pos.x<fake_occlusion.y)
             {
                 Focus.transform.localPosition = new Vector3(fake_occlusion.y, Focus.transform.localPosition.y, Focus.transform.localPosition.z);
             }
@@ -368,10 +368,10 @@ public class Menu : MonoBehaviour
         if (menu_pre_select_level)
         {
             menu_pre_select_level = false;
-            Menu_info[] aa = FindObjectsOfType<Menu_info>();
-            foreach (Menu_info qq in aa)
+            Menu_info[] infos = FindObjectsOfType<Menu_info>();
+            foreach (Menu_info menu_info in infos)
             {
-                qq.change(nu);
+                menu_info.change(nu);
             }
         }
         else
@@ -379,9 +379,9 @@ public class Menu : MonoBehaviour
             GameManager.me.inlevel = nu;
             if (txt_loading != null) { txt_loading.text = "Loading"; }
             Map.SetActive(false);
-            string really = GameManager.me.LevelTable[(nu - 1) % GameManager.me.LevelTable.Length];
-            Debug.Log("Go Level   " + really);
-            Application.LoadLevel(really);
+            string scene_name = GameManager.me.LevelTable[(nu - 1) % GameManager.me.LevelTable.Length];
+            Debug.Log("Go Level   " + scene_name);
+            Application.LoadLevel(scene_name);
         }
 
     }
@@ -419,10 +419,9 @@ public class Menu : MonoBehaviour
 
 
 
-            GameObject newbt = Instantiate(obj_bouton, new Vector3(x, y, 0), Quaternion.identity) as GameObject;
-            float xx = (i + 1) + page;
-            string yy = xx.ToString();
-            newbt.name = yy;
+            GameObject newbt = Instantiate(obj_bouton, new Vector3(x, y, 0), Quaternion.identity);
+            float number = (i + 1) + page;
+            newbt.name = number.ToString();
             newbt.transform.parent = Map.transform;
             newbt.GetComponent<RectTransform>().localScale = new Vector3(1.0f, 1.0f, 1.0f);
         }
@@ -612,7 +611,7 @@ public class Menu : MonoBehaviour
     public void Boost(Menu.Boost_type boost)
     {
 
-        int save_ = Cost;
+        int saved_cost = Cost;
         int ty = (int)boost;
         int money_before = GameManager.me.money;
 
@@ -623,7 +622,7 @@ public class Menu : MonoBehaviour
         {
             if (buy_car)
             {
-                if (ty == 0)
+                if (ty == (int)Boost_type.atk)
                 {
                     if (GameManager.me.car[GameManager.me.incar].atk != 10)
                     {
@@ -639,7 +638,7 @@ public class Menu : MonoBehaviour
                     }
 
                 }
-                else if (ty == 1)// Def
+                else if (ty == (int)Boost_type.def)// Def
                 {
                     if (GameManager.me.car[GameManager.me.incar].def != 10)
                     {
@@ -654,7 +653,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                else if (ty == 2)// Speed
+                else if (ty == (int)Boost_type.speed)// Speed
                 {
                     if (GameManager.me.car[GameManager.me.incar].speed != 10)
                     {
@@ -669,7 +668,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                else if (ty == 3)// Nitro
+                else if (ty == (int)Boost_type.nitro)// Nitro
                 {
                     if (GameManager.me.car[GameManager.me.incar].nitro != 10)
                     {
@@ -688,7 +687,7 @@ public class Menu : MonoBehaviour
 
             if (buy_perso)
             {
-                if (ty == 0)
+                if (ty == (int)Boost_type.atk)
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].atk != 10)
                     {
@@ -704,7 +703,7 @@ public class Menu : MonoBehaviour
                     }
 
                 }
-                else if (ty == 1)// Def
+                else if (ty == (int)Boost_type.def)// Def
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].def != 10)
                     {
@@ -719,7 +718,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                else if (ty == 2)// Speed
+                else if (ty == (int)Boost_type.speed)// Speed
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].speed != 10)
                     {
@@ -734,7 +733,7 @@ public class Menu : MonoBehaviour
                         }
                     }
                 }
-                else if (ty == 3)// Nitro
+                else if (ty == (int)Boost_type.nitro)// Nitro
                 {
                     if (GameManager.me.perso[GameManager.me.inperso].nitro != 10)
                     {
@@ -763,7 +762,7 @@ public class Menu : MonoBehaviour
                 son_cant_buy.Play();
             }
         }
-        Cost = save_;
+        Cost = saved_cost;
         new_item.BroadcastMessage("refresh", SendMessageOptions.DontRequireReceiver);
     }
 

@@ -60,11 +60,11 @@ public class Ballon : MonoBehaviour {
 
 		// The angles are the bearing of each goal relative to the ball's forward direction, in
 		// degrees, where 0 means straight ahead.
-		Vector3 me = transform.InverseTransformPoint(b1.transform.position);
-		angle1 = Mathf.Atan2(me.x, me.z) * Mathf.Rad2Deg;
+		Vector3 local_goal = transform.InverseTransformPoint(b1.transform.position);
+		angle1 = Mathf.Atan2(local_goal.x, local_goal.z) * Mathf.Rad2Deg;
 
-		me = transform.InverseTransformPoint(b2.transform.position);
-		angle2 = Mathf.Atan2(me.x, me.z) * Mathf.Rad2Deg;
+		local_goal = transform.InverseTransformPoint(b2.transform.position);
+		angle2 = Mathf.Atan2(local_goal.x, local_goal.z) * Mathf.Rad2Deg;
 
 		// Velocity is scaled on every frame while boost is above 1, so the extra speed depends on
 		// frame rate. boost decays toward 1 at 60 units per second: starting at 1.5, it gets there

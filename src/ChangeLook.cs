@@ -70,9 +70,9 @@ public class ChangeLook : MonoBehaviour {
 		// replaced.
 		skin=gameObject.GetComponentInChildren<SkinnedMeshRenderer> () ;
 		if (meca != null && Ikobj != null) {
-			Transform h=meca.GetBoneTransform (Ikpos);
-			gotmask = Instantiate (Ikobj, h.transform.position, h.transform.rotation) as GameObject;
-			gotmask.transform.parent = h.transform;
+			Transform bone=meca.GetBoneTransform (Ikpos);
+			gotmask = Instantiate (Ikobj, bone.transform.position, bone.transform.rotation);
+			gotmask.transform.parent = bone.transform;
 		}
 		if (create_weapon) {
 			set_mask (GameManager.me.inweapon);
@@ -233,7 +233,7 @@ public class ChangeLook : MonoBehaviour {
 		Debug.Log ("select" + select);
 		GameObject obj = obj_mask[select % obj_mask.Length];
 
-		gotmask = Instantiate (obj, transform.position, transform.rotation)as GameObject;
+		gotmask = Instantiate (obj, transform.position, transform.rotation);
 		gotmask.transform.parent = transform;
 		gotmask.SendMessage ("Set_iam", iam,SendMessageOptions.DontRequireReceiver);
 		// Setting parent keeps the world scale, so the prefab's local scale is applied again.
@@ -251,7 +251,7 @@ public class ChangeLook : MonoBehaviour {
 		Debug.Log ("select" + select);
 		GameObject obj = obj_mask[select];
 
-		gotmask = Instantiate (obj, head.transform.position, head.transform.rotation)as GameObject;
+		gotmask = Instantiate (obj, head.transform.position, head.transform.rotation);
 		gotmask.transform.parent = head.transform;
 		gotmask.transform.localScale = obj.transform.localScale;
 		GameManager.me.inweapon = select;
@@ -266,7 +266,7 @@ public class ChangeLook : MonoBehaviour {
 		int select = ((GameManager.me.inweapon -1) % obj_mask.Length + obj_mask.Length) % obj_mask.Length;
 		GameObject obj = obj_mask[select];
 
-		gotmask = Instantiate (obj, head.transform.position, head.transform.rotation)as GameObject;
+		gotmask = Instantiate (obj, head.transform.position, head.transform.rotation);
 		gotmask.transform.parent = head.transform;
 		// The prefab's own position and angles are added as offsets on top of the head pose.
 		gotmask.transform.position += obj.transform.position;
@@ -282,8 +282,8 @@ public class ChangeLook : MonoBehaviour {
 	public void set_mat(){		
 		skin.material = mat [GameManager.me.inlevel%mat.Length];
 	}
-	public void set_this_mat(int me){		
-		skin.material = mat [me%mat.Length];
+	public void set_this_mat(int index){		
+		skin.material = mat [index%mat.Length];
 	}
 	public void change_mat(){
 		int select = (GameManager.me.inperso + 1) % mat.Length;

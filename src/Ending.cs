@@ -50,7 +50,7 @@ public class Ending : MonoBehaviour {
 		Debug.Log (" Start ENDING");
 
 		var canvas = new List<Canvas> (GameObject.FindObjectsOfType<Canvas> ()).
-		Where(EnemyChar => EnemyChar.gameObject != gameObject).
+		Where(c => c.gameObject != gameObject).
 		ToList ();
 
 		foreach (Canvas c in canvas) {
@@ -58,7 +58,7 @@ public class Ending : MonoBehaviour {
 		}
 
 		var Basic_anims = new List<Basic_anim> (GameObject.FindObjectsOfType<Basic_anim> ())
-			.Where (EnemyChar => { var bot =true; return  EnemyChar.bot==bot; })
+			.Where (p => p.bot)
 				.ToList ();
 
 		foreach (Basic_anim p in Basic_anims) {

@@ -115,7 +115,7 @@ public class Patient : MonoBehaviour {
             nav.speed = Random.Range(3f, 4f);
             if (easy.me.car != null)
                 Destroy(easy.me.car);
-            easy.me.car = (GameObject)Instantiate(gameObject, easy.me.objend.transform.position, easy.me.objend.transform.rotation);
+            easy.me.car = Instantiate(gameObject, easy.me.objend.transform.position, easy.me.objend.transform.rotation);
             // Removed at once, so the copy never runs Patient's Start or Update.
             DestroyImmediate(easy.me.car.GetComponent<Patient>());
             easy.me.car.tag = "Untagged";

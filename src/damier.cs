@@ -90,34 +90,34 @@ public class damier : MonoBehaviour {
     public void ia() {
 
 
-        rpg min0 = null;
-        rpg min1 = null;
+        rpg mover = null;
+        rpg ally = null;
         foreach (rpg o in team[1].inplay) {
             // Prefers an idle unit with no targets; the last such unit in list order wins, not the
             // first.
             if (o.target_all.Count == 0 && !o.iplay) {
-                min0 = o;
+                mover = o;
             }
         }
-        if (min0 == null) {
+        if (mover == null) {
             // Fallback pick; Random.Range with an int max excludes the max, so any index in
             // 0..Count-1.
-            min0 = team[1].inplay[Random.Range(0, team[1].inplay.Count)].GetComponent<rpg>();
+            mover = team[1].inplay[Random.Range(0, team[1].inplay.Count)].GetComponent<rpg>();
         }
 
 
         rpg[] array0 = team[1].inplay.ToArray();
-        GameObject GameObjectproche0 = null;
+        GameObject proche_ally = null;
         // With a single unit, the nearest-ally search would only find the mover itself, so it is
         // skipped.
         if (array0.Length > 1) {
-            GameObjectproche0 = proche(array0.Select(o => o.gameObject).ToList(), min0.transform.position);
+            proche_ally = proche(array0.Select(o => o.gameObject).ToList(), mover.transform.position);
         }
 
 
 
-        if (GameObjectproche0 != null) {
-            min1 = GameObjectproche0.GetComponent<rpg>();
+        if (proche_ally != null) {
+            ally = proche_ally.GetComponent<rpg>();
         }
         rpg[] array1 = team[0].inplay.ToArray();
 
@@ -128,19 +128,19 @@ public class damier : MonoBehaviour {
 
 
 
-        GameObject GameObjectproche1 = proche(array1.Select(o => o.gameObject).ToList(), min0.transform.position);
+        GameObject proche_enemy = proche(array1.Select(o => o.gameObject).ToList(), mover.transform.position);
 
 
 
 
-        Block bockfind = close(finish_me.pos);
+        Block target_block = close(finish_me.pos);
         // close returns null when every neighbour is occupied, so a second target is tried; the
         // unit may still be handed null.
-        if (bockfind == null) {
-            bockfind = close(GameObjectproche1.GetComponent<rpg>().pos);
+        if (target_block == null) {
+            target_block = close(proche_enemy.GetComponent<rpg>().pos);
         }
 
-        min0.move(bockfind);
+        mover.move(target_block);
 
         // Re-arms itself every 1.5 to 3 s until Check_end cancels it.
         Invoke("ia", Random.Range(1.5f, 3f));
@@ -170,7 +170,7 @@ public class damier : MonoBehaviour {
         }
         for (int i = 0; i < x; i++) {
             for (int a = 0; a < y; a++) {
-                GameObject pp = (GameObject)Instantiate(block, new Vector3(i, -1, a), Quaternion.identity);
+                GameObject pp = Instantiate(block, new Vector3(i, -1, a), Quaternion.identity);
                 pp.transform.parent = parent;
                 pp.GetComponent<Block>().dam = this;
                 allbock[i * 10 + a] = pp.GetComponent<Block>();
@@ -204,7 +204,7 @@ public class damier : MonoBehaviour {
                 GameObject sp = GameManager.me.perso[i].iam;
                 if (t == 1)
                     sp = bot_Ia;
-                GameObject pp = (GameObject)Instantiate(sp, new Vector3(team[t].create[o].transform.position.x, 0, team[t].create[o].transform.position.z), Quaternion.identity);
+                GameObject pp = Instantiate(sp, new Vector3(team[t].create[o].transform.position.x, 0, team[t].create[o].transform.position.z), Quaternion.identity);
                 pp.GetComponent<rpg>().team = t;
                 pp.GetComponent<rpg>().dam = this;
                 pp.GetComponent<rpg>().pos = team[t].create[o];
@@ -259,8 +259,7 @@ public class damier : MonoBehaviour {
         Debug.Log("Close");
         List<Block> arr = block.block_hit.Where(b => b.team == -1).ToList();
         if (arr.Count != 0) {
-            Block arrt = arr[Random.Range(0, arr.Count)];
-            return arrt;
+            return arr[Random.Range(0, arr.Count)];
         } else
             return null;
     }

@@ -113,10 +113,10 @@ public class info : MonoBehaviour {
 			}
 			if(meca != null){
 				if(meca.isInitialized){
-					int tag = meca.GetCurrentAnimatorStateInfo(0).fullPathHash;
+					int state = meca.GetCurrentAnimatorStateInfo(0).fullPathHash;
 					// The hit flag is set only when the base layer is not already in the hit
 					// state.
-					if(tag != Animator.StringToHash("Base Layer.hit")){
+					if(state != Animator.StringToHash("Base Layer.hit")){
 						meca.SetBool("hit",true);
 					}else{
 					}

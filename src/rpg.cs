@@ -54,8 +54,8 @@ public class rpg : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		meca =  gameObject.GetComponentInChildren<Animator>();
-		var ounou = (GameObject) Instantiate (dam.obj_action, transform.position ,Quaternion.identity);
-		ounou.transform.parent = 	transform;																	//Paritcule Botter 
+		var particule = Instantiate (dam.obj_action, transform.position ,Quaternion.identity);
+		particule.transform.parent = 	transform;																	//Paritcule Botter 
 		// Here is pos, so the release and claim in move leave this block owned by this unit.
 		move (pos);
 
@@ -152,7 +152,7 @@ public class rpg : MonoBehaviour {
 			target.meca.SetBool ("hit",true);
 			meca.SetBool ("atk",true);
 			
-			GameObject texte = (GameObject)Instantiate (dam.text_dmg, target.transform.position, Quaternion.identity);
+			GameObject texte = Instantiate (dam.text_dmg, target.transform.position, Quaternion.identity);
 			TextMesh text = texte.GetComponentInChildren<TextMesh> ();
 			text.color = dam.team [team].color;
 			// Damage is |atk - def| plus 1 or 2. With atk 5 and def 2 that gives 4 or 5. With atk
@@ -180,7 +180,7 @@ public class rpg : MonoBehaviour {
 			copietarget.y = transform.position.y +.5f;
 
 			//BulleTir
-			GameObject obj = (GameObject)Instantiate (obj_shoot[skill], transform.position + new Vector3(0,0.5f,0), Quaternion.identity);
+			GameObject obj = Instantiate (obj_shoot[skill], transform.position + new Vector3(0,0.5f,0), Quaternion.identity);
 			obj.GetComponent<mijump>().move_to = copietarget;
 
 			copietarget.y 					= transform.position.y;
@@ -189,7 +189,7 @@ public class rpg : MonoBehaviour {
 			target.meca.SetBool ("hit",true);
 
 			//Ecrire le dommage
-			GameObject texte = (GameObject)Instantiate (dam.text_dmg, target.transform.position, Quaternion.identity);
+			GameObject texte = Instantiate (dam.text_dmg, target.transform.position, Quaternion.identity);
 			TextMesh text = texte.GetComponentInChildren<TextMesh> ();
 			text.color = dam.team [team].color;
 			int dmg = Mathf.Abs (atk - target.def) + Random.Range (1, 3);

@@ -231,14 +231,13 @@ public class sport : MonoBehaviour
         Debug.Log("pass");
         var team_obj = equip[controler.team].obj;
         // The passer is removed so the pass goes to the nearest teammate instead.
-        team_obj = team_obj.Where(EnemyChar => EnemyChar != controler.gameObject).ToList();
+        team_obj = team_obj.Where(mate => mate != controler.gameObject).ToList();
         var go = easy.me.proche(team_obj, controler.gameObject.transform.position);
         Debug.Log(go.name + "PASSSSSS" + controler.gameObject.name);
         Vector3 rel = go.transform.position - controler.transform.position;
         // Flattening y turns the passer only around the vertical axis.
         rel.y = 0;
-        Quaternion testRot = Quaternion.LookRotation(rel);
-        controler.transform.rotation = testRot;
+        controler.transform.rotation = Quaternion.LookRotation(rel);
 
 
         // A pass travels at half the speed of a shot (1.5 against 3), along the direction the

@@ -134,7 +134,7 @@ public class unit : MonoBehaviour {
 	/// Once myui is set, Update refreshes these three texts every frame.
 	/// </summary>
 	public void create_gui () {
-		myui= Instantiate(evo.me.Canvas_unit,transform.position,Quaternion.identity) as GameObject;
+		myui= Instantiate(evo.me.Canvas_unit,transform.position,Quaternion.identity);
 		myui.transform.SetParent(evo.me.Canvas_info.transform);
 		myui.transform.localScale= new Vector3(-1,1,1);
 
@@ -305,10 +305,10 @@ public class unit : MonoBehaviour {
 		evo.me.son_atk.Play();
 
 		//	explo
-		GameObject exx= (GameObject)Instantiate(evo.me.explo,boss.gameObject.transform.position,Quaternion.identity);
-		GameObject exx2= (GameObject)Instantiate(evo.me.magi,gameObject.transform.position,Quaternion.identity);
-		Destroy(exx,0.75f);
-		Destroy(exx2,0.75f);
+		GameObject explo= Instantiate(evo.me.explo,boss.gameObject.transform.position,Quaternion.identity);
+		GameObject magi= Instantiate(evo.me.magi,gameObject.transform.position,Quaternion.identity);
+		Destroy(explo,0.75f);
+		Destroy(magi,0.75f);
 		//	boss dead 
 		if(boss.vie<=0){
 			boss.dead();

@@ -52,39 +52,39 @@ public class Applycar : MonoBehaviour
 		body.transform.parent = body_car.transform;
 		body.transform.localPosition = vv;
 
-		var SA = player.transform.Find("suspensionFL").gameObject;
-		var SB = player.transform.Find("suspensionRR").gameObject;
-		var SC = player.transform.Find("suspensionFR").gameObject;
-		var SD = player.transform.Find("suspensionRL").gameObject;
+		var susp_FL = player.transform.Find("suspensionFL").gameObject;
+		var susp_RR = player.transform.Find("suspensionRR").gameObject;
+		var susp_FR = player.transform.Find("suspensionFR").gameObject;
+		var susp_RL = player.transform.Find("suspensionRL").gameObject;
 
 		Debug.Log ("" + o.name);
-		var SRD = body.transform.GetChild (0).transform.Find(o.name + sroue_Bd).gameObject;
-		var SRG = body.transform.GetChild(0).transform.Find(o.name + sroue_Bg).gameObject;
-		var SRA = body.transform.GetChild(0).transform.Find(o.name  + sroue_Ad).gameObject;
-		var SRC = body.transform.GetChild(0).transform.Find(o.name+ sroue_Ag).gameObject;
+		var wheel_Bd = body.transform.GetChild (0).transform.Find(o.name + sroue_Bd).gameObject;
+		var wheel_Bg = body.transform.GetChild(0).transform.Find(o.name + sroue_Bg).gameObject;
+		var wheel_Ad = body.transform.GetChild(0).transform.Find(o.name  + sroue_Ad).gameObject;
+		var wheel_Ag = body.transform.GetChild(0).transform.Find(o.name+ sroue_Ag).gameObject;
 
 		// Suspensions are moved while the wheel nodes still sit in the body hierarchy, so they
 		// take the model's wheel positions before the reparenting below.
-		SA.transform.position = SRD.transform.position;
-		SB.transform.position = SRG.transform.position;
-		SC.transform.position = SRA.transform.position;
-		SD.transform.position = SRC.transform.position;
+		susp_FL.transform.position = wheel_Bd.transform.position;
+		susp_RR.transform.position = wheel_Bg.transform.position;
+		susp_FR.transform.position = wheel_Ad.transform.position;
+		susp_RL.transform.position = wheel_Ag.transform.position;
 
-		SRD.transform.parent = roue_Bd.transform;
-		SRG.transform.parent = roue_Bg.transform;
-		SRA.transform.parent = roue_Ad.transform;
-		SRC.transform.parent = roue_Ag.transform;
+		wheel_Bd.transform.parent = roue_Bd.transform;
+		wheel_Bg.transform.parent = roue_Bg.transform;
+		wheel_Ad.transform.parent = roue_Ad.transform;
+		wheel_Ag.transform.parent = roue_Ag.transform;
 
 		// Once under the tire, each wheel node is centred on it and then given its own local
 		// rotation.
-		SRD.transform.localPosition = Vector3.zero;
-		SRG.transform.localPosition =Vector3.zero;
-		SRA.transform.localPosition = Vector3.zero;
-		SRC.transform.localPosition =Vector3.zero;
+		wheel_Bd.transform.localPosition = Vector3.zero;
+		wheel_Bg.transform.localPosition =Vector3.zero;
+		wheel_Ad.transform.localPosition = Vector3.zero;
+		wheel_Ag.transform.localPosition =Vector3.zero;
 
-		SRD.transform.localEulerAngles = vA;
-		SRG.transform.localEulerAngles = vB;
-		SRA.transform.localEulerAngles = vC;
-		SRC.transform.localEulerAngles = vD;
+		wheel_Bd.transform.localEulerAngles = vA;
+		wheel_Bg.transform.localEulerAngles = vB;
+		wheel_Ad.transform.localEulerAngles = vC;
+		wheel_Ag.transform.localEulerAngles = vD;
 	}
 }

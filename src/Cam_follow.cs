@@ -31,9 +31,9 @@
 			transform.position = target.position;
 			transform.position -= currentRotation * Vector3.forward * distance;
 			// Set the height of the camera
-			Vector3 your = transform.position;
-			your.y =  currentHeight;
-			transform.position = your;
+			Vector3 pos = transform.position;
+			pos.y =  currentHeight;
+			transform.position = pos;
 			// Always look at the target
 			transform.LookAt (target);
 		}

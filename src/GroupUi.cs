@@ -33,7 +33,7 @@ public class GroupUi : MonoBehaviour
         }
     }
 
-    public void change(int cw)
+    public void change(int amount)
     {
         // Fills the array when change runs before Start. Here the own Image may be included, and
         // the checks below skip it.
@@ -41,7 +41,7 @@ public class GroupUi : MonoBehaviour
         {
             all = GetComponentsInChildren<Image>();
         }
-        this.count = cw;
+        this.count = amount;
         for (int i = 0; i < all.Length; i++)
         {
             if (all[i].gameObject != this.gameObject)
@@ -58,7 +58,7 @@ public class GroupUi : MonoBehaviour
                 all[i].color = Color.white;
             }
         }
-        last = cw;
+        last = amount;
     }
     void Update()
     {        

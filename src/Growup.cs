@@ -14,14 +14,14 @@ public class Growup : MonoBehaviour {
     void OnEnable()
     {
         // Subscribed only while enabled, so a disabled object is not called by easy.OnClicked.
-        easy.OnClicked += Teleport;
+        easy.OnClicked += grow_on_click;
     }
 
     void OnDisable()
     {
-        easy.OnClicked -= Teleport;
+        easy.OnClicked -= grow_on_click;
     }
-    void Teleport()
+    void grow_on_click()
     {
         grow();
     }

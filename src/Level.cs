@@ -62,15 +62,14 @@ public class Level : MonoBehaviour
 		if (count != lvl.Count )
         {
       
-  			float  maCount = lvl[count].time;
+  			float  wave_time = lvl[count].time;
 			bot [] ennemi = FindObjectsOfType<bot>();
 			if( ennemi.Length == 0 )
 			{
-				GameObject go = Instantiate (lvl[count].spawn.gameObject , transform.position , Quaternion.identity) as GameObject; 
+				GameObject go = Instantiate (lvl[count].spawn.gameObject , transform.position , Quaternion.identity); 
 				if (lvl[count].boss)
 				{
-					GameObject it = lvl[count].obj;
-					GameObject spawned = Instantiate (it , transform.position , Quaternion.identity) as GameObject; 
+					GameObject spawned = Instantiate (lvl[count].obj , transform.position , Quaternion.identity); 
 					spawned.GetComponent<bot>().follow = go.transform;
 					spawned.GetComponent<bot>().life = lvl[count].life + GameManager.me.inlevel;
 					spawned.GetComponent<bot>().boss = true;  
@@ -78,8 +77,7 @@ public class Level : MonoBehaviour
 				else 
 				for (int i = 0; i <= lvl[count].count; i++)
 				{
-					GameObject  ite = lvl[count].obj;
-					GameObject spawned = Instantiate (ite , transform.position , Quaternion.identity) as GameObject; 
+					GameObject spawned = Instantiate (lvl[count].obj , transform.position , Quaternion.identity); 
 					spawned.GetComponent<bot>().life =lvl[count].life ; 
 					spawned.GetComponent<bot>().follow = go.transform; 
 					spawned.GetComponent<bot>().iam = i;  

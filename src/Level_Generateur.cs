@@ -13,18 +13,18 @@ public class Level_Generateur : MonoBehaviour
 	public void go()
 	{
 		lvl.lvl.Clear();
-		float fqq = Random.Range(1, 3);
+		float ftime = Random.Range(1, 3);
 		int num_final_boss = 0;
 		for (int i = 0; i < this.count; i++)
 		{
 			lvl.lvl.Add(new Level.niveau());
 			lvl.lvl[i].spawn = Spawn[Random.Range(0, Spawn.Count)];
 			lvl.lvl[i].obj = obj[Random.Range(0, obj.Count)];
-			lvl.lvl[i].time = fqq;
+			lvl.lvl[i].time = ftime;
 			lvl.lvl[i].speed = Random.Range(4, 8);
 			lvl.lvl[i].life = Random.Range(1, 1);
 			lvl.lvl[i].count = Random.Range(i, i * 2) + 1;
-			fqq += (float)Random.Range(1, 3);
+			ftime += Random.Range(1, 3);
 			num_final_boss = i;
 		}
 		lvl.lvl[num_final_boss].boss = true;

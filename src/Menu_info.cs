@@ -47,8 +47,8 @@ public class Menu_info : MonoBehaviour
 
         if (Menu.me.menu_pre_select_level)
         {
-            int yy = (int.Parse(gameObject.name) - 1) * 10;
-            txt_level.text = string.Empty + yy;
+            int first_level = (int.Parse(gameObject.name) - 1) * 10;
+            txt_level.text = string.Empty + first_level;
         }
         else
         {

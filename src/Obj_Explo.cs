@@ -18,7 +18,7 @@ public class Obj_Explo : MonoBehaviour {
 
         if(life<0)
         {
-            GameObject mef = (GameObject)Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
+            GameObject explosion = Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
 
             // The player object is kept and crash is called. Any other object is destroyed.
             if (player)
@@ -53,7 +53,7 @@ public class Obj_Explo : MonoBehaviour {
                 {
                     easy.me.crash();
                 }
-                GameObject mef = (GameObject)Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
+                GameObject explosion = Instantiate(easy.me.explosion, transform.position, Quaternion.identity);
 
                 // Integer Range excludes the maximum, so the score gain is 77 to 110.
                 easy.me.score += Random.Range(77, 111);

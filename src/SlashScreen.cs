@@ -10,8 +10,8 @@ public class SlashScreen : MonoBehaviour {
 
 		// The splash sprite comes from the GameManager prefab in Resources, so it also shows in
 		// edit mode.
-		GameObject gg=  Resources.Load("GameManager")as GameObject;
-		gameObject.GetComponent<Image>().sprite= gg.GetComponent<GameManager>().image_splash;
+		GameObject prefab=  Resources.Load("GameManager")as GameObject;
+		gameObject.GetComponent<Image>().sprite= prefab.GetComponent<GameManager>().image_splash;
 
 	}
 

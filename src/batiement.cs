@@ -60,7 +60,7 @@ public class batiement : MonoBehaviour {
 		// one per second.
 		if (cd <=0 &&  GameManager.me.gemme >= cost && model != null) {
 			// From here craft holds the spawned instance, not the prefab.
-			craft = (GameObject) Instantiate (model, pos.position, pos.rotation);
+			craft = Instantiate (model, pos.position, pos.rotation);
 			GameManager.me.gemme -= cost;
 			cd = 1;
 			if (oncreate != null) {

@@ -54,10 +54,10 @@ public class bodyhelp : MonoBehaviour {
 				nav.SetDestination (target.transform.position);			
 			}
 		}
-		bool go = ETCInput.GetButton ("jump");
+		bool jump = ETCInput.GetButton ("jump");
 		// Re-rolled every frame; the int range excludes 4, giving 0 to 3.
 		meca.SetInteger ("rand", Random.Range (0, 4));
-		meca.SetBool ("ready", go);
+		meca.SetBool ("ready", jump);
 	}
 
 	public void ragdoll()

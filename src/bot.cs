@@ -72,11 +72,11 @@ public class bot : MonoBehaviour {
 		if(isdead==true)
 			return;
 		count+= Time.deltaTime;
-		float y = aniX.Evaluate(count*speed);
-		float f = aniY.Evaluate(count*speed);
+		float x = aniX.Evaluate(count*speed);
+		float y = aniY.Evaluate(count*speed);
 		// Only the y from aniY steers the path; x is pulled toward a point a step to the left,
 		// scaled by speed and frame time, drifting the enemy left until it passes -150.
-		Vector3 v  =new Vector3(this.transform.position.x-10*Time.deltaTime*speed,f,0);
+		Vector3 v  =new Vector3(this.transform.position.x-10*Time.deltaTime*speed,y,0);
 		transform.position = Vector3.Lerp(transform.position,v,Time.deltaTime);
 		if(this.transform.position.x< -150) 
 			des();
@@ -92,7 +92,7 @@ public class bot : MonoBehaviour {
 			Instantiate(obj_spawn,transform.position,Quaternion.identity);
 		}
 		if(obj_destroy!=null) {
-			var t = Instantiate(obj_destroy,transform.position,Quaternion.identity) as GameObject;
+			var t = Instantiate(obj_destroy,transform.position,Quaternion.identity);
 			Destroy(t,5);
 		}
 	}

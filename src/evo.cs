@@ -63,7 +63,7 @@ public class evo : MonoBehaviour {
 
 	public GameObject create_dino (int iam, int lvl, Vector3 pos) {
 		Debug.Log("create dino "+iam+" lvl "+lvl);
-		GameObject gg= Instantiate(dino[lvl-1],pos,Quaternion.identity) as GameObject;
+		GameObject gg= Instantiate(dino[lvl-1],pos,Quaternion.identity);
 		unit u= gg.GetComponent<unit>();
 		u.iam= iam;
 		u.lvl= lvl;

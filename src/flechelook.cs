@@ -47,14 +47,14 @@ public class flechelook : MonoBehaviour {
 		if(easy.me.objend && easy.me.iam!=null){
 
 			//	set rotation
-			Vector3 kk= rec.eulerAngles;
+			Vector3 angles= rec.eulerAngles;
 			Vector3 relativePoint = easy.me.objend.transform.position;
 			Vector3 localTarget = Camera.main.gameObject.transform.InverseTransformPoint(relativePoint);
 			// Angle in the camera's x/z plane, 0 meaning straight ahead. It is negated because
 			// positive UI z rotation turns counter-clockwise.
 			float angle = Mathf.Atan2(localTarget.x, localTarget.z) * Mathf.Rad2Deg;
-			kk.z= -angle;
-			rec.eulerAngles= kk;
+			angles.z= -angle;
+			rec.eulerAngles= angles;
 
 			//	active it
 			img.enabled= true;

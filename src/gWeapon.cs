@@ -43,7 +43,7 @@ public class gWeapon : MonoBehaviour {
 		if(effect != null) {
 			// The muzzle effect is created once and parented to shoot_pos so it follows the
 			// muzzle, then shown again on each shot.
-			obj_effect = (GameObject) Instantiate(effect, shoot_pos.transform.position, shoot_pos.transform.rotation);
+			obj_effect = Instantiate(effect, shoot_pos.transform.position, shoot_pos.transform.rotation);
 			obj_effect.transform.parent = shoot_pos.transform;
 			StartCoroutine("next_frame");
 		} else {
@@ -65,25 +65,25 @@ public class gWeapon : MonoBehaviour {
          if(Time.time > nextFire)
          {
 			nextFire = Time.time + fireRate;
-			GameObject target;
-			target = (GameObject) Instantiate(missile,shoot_pos.transform.position, shoot_pos.transform.rotation);
+			GameObject missile_clone;
+			missile_clone = Instantiate(missile,shoot_pos.transform.position, shoot_pos.transform.rotation);
             // The missile takes the root's tag rather than this object's own tag.
-            target.tag = transform.root.tag;
-			target.SetActive(true);
+            missile_clone.tag = transform.root.tag;
+			missile_clone.SetActive(true);
 			
 			   if(instan != null) {
-			   	GameObject instan_clone = Instantiate(instan,shoot_pos.transform.position, shoot_pos.transform.rotation) as GameObject;
+			   	GameObject instan_clone = Instantiate(instan,shoot_pos.transform.position, shoot_pos.transform.rotation);
 			   	Destroy(instan_clone,1);
 			   }	
 
-			if(target.GetComponent<gMissile>() != null) {
-				target.GetComponent<gMissile>().speed = speed;
-				target.GetComponent<gMissile>().atk =  atk;
-				target.GetComponent<gMissile>().obj = gameObject;
-				target.GetComponent<gMissile>().homming = homming;
+			if(missile_clone.GetComponent<gMissile>() != null) {
+				missile_clone.GetComponent<gMissile>().speed = speed;
+				missile_clone.GetComponent<gMissile>().atk =  atk;
+				missile_clone.GetComponent<gMissile>().obj = gameObject;
+				missile_clone.GetComponent<gMissile>().homming = homming;
 
 				if(Mono != null) {
-					target.GetComponent<gMissile>().mono = Mono;
+					missile_clone.GetComponent<gMissile>().mono = Mono;
 				}
 			}
 			if(sound.Length != 0) {
@@ -98,7 +98,7 @@ public class gWeapon : MonoBehaviour {
 				StartCoroutine("next_frame");
 			}
 			// Every missile is destroyed after 5 seconds whether or not it hits anything.
-			Destroy(target,5);
+			Destroy(missile_clone,5);
          }
      }
 

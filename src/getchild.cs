@@ -11,13 +11,13 @@ using UnityEngine;
 
 	void Start () {
 		  RaycastHit Hit;
-             Vector3 Start = transform.position;
-             Start.y -= 1;
+             Vector3 origin = transform.position;
+             origin.y -= 1;
              // Used as the ray direction, so the ray points straight up, not toward a position.
-             Vector3 End = new Vector3(0, 1, 0);
+             Vector3 direction = new Vector3(0, 1, 0);
  
              // Test de colllision
-             if (Physics.Raycast(Start, End, out Hit))
+             if (Physics.Raycast(origin, direction, out Hit))
              {
                  transform.parent = Hit.transform;
                  

@@ -23,7 +23,7 @@ public class grenade : MonoBehaviour
 		yield return new WaitForSeconds (1f);
 		yield return new WaitForSeconds (1f);
 		yield return new WaitForSeconds (1f);
-		GameObject effect = Instantiate (easy.me.explosion, transform.position, Quaternion.identity) as GameObject;
+		GameObject effect = Instantiate (easy.me.explosion, transform.position, Quaternion.identity);
 				// Every collider within a radius-20 sweep gets a takedmgB(50) message, including
 				// the thrower's side.
 				RaycastHit[] hitall = Physics.SphereCastAll (transform.position, 20, transform.up, 20);

@@ -46,7 +46,7 @@ public class instance_Random : MonoBehaviour {
 			now_obj =GameManager.me.car[GameManager.me.incar % GameManager.me.car.Count].iam;
 		}
 		if(now_obj != null){
-			GameObject oo = Instantiate(now_obj,transform.position,transform.rotation) as GameObject;
+			GameObject oo = Instantiate(now_obj,transform.position,transform.rotation);
 			oo.transform.parent = transform;
 		}
 		if(Active_Obj){
@@ -81,7 +81,7 @@ public class instance_Random : MonoBehaviour {
 		list_obj.Clear();
 	}
 	void intance_only(){
-            GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation) as GameObject;
+            GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
 	
 	}
 	void intance(){
@@ -89,7 +89,7 @@ public class instance_Random : MonoBehaviour {
 		// reschedules itself 1.5 to 7.5 s later.
 		if(!checkzone()){
 			for (int i = 0; i < count; i++) {
-                    GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation) as GameObject;
+                    GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)], transform.position, transform.rotation);
                     // The Finish tag makes checkzone count these objects, and OnDisable destroys
                     // them through list_obj.
                     oo.gameObject.tag = "Finish";
@@ -99,18 +99,18 @@ public class instance_Random : MonoBehaviour {
 		Invoke("intance",Random.Range(1.5f,7.5f));
 	}
 	void bylvl(){
-		int max = GameManager.me.ilvl;
+		int ilvl = GameManager.me.ilvl;
 		List<GameObject> Sp = GameObject.FindGameObjectsWithTag("Respawn").ToList();
 		int drops = Random.Range(3,7);
 		for (int i = 0; i < drops; i++) {
 			int r = Random.Range(0,Sp.Count);
 			// The level is drawn from ilvl-10 to ilvl+9 and clamped to indices of invo.me.all;
 			// ilvl 3 gives 0 to 12.
-			int other = Random.Range(max - 10, max + 10);
-			other = Mathf.Clamp(other, 0, invo.me.all.Count - 1);
-                GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)],Sp[r].transform.position, Quaternion.identity) as GameObject;
-			oo.GetComponent<SpriteRenderer>().sprite = invo.me.all[other].GetComponent<Loot>().icon;
-			oo.GetComponent<PlayerLoot>().iam = invo.me.all[other].GetComponent<Loot>().id;
+			int loot_index = Random.Range(ilvl - 10, ilvl + 10);
+			loot_index = Mathf.Clamp(loot_index, 0, invo.me.all.Count - 1);
+                GameObject oo = Instantiate(obj[Random.Range(0, obj.Length)],Sp[r].transform.position, Quaternion.identity);
+			oo.GetComponent<SpriteRenderer>().sprite = invo.me.all[loot_index].GetComponent<Loot>().icon;
+			oo.GetComponent<PlayerLoot>().iam = invo.me.all[loot_index].GetComponent<Loot>().id;
 		}
 	}
 	// Update is called once per frame

@@ -92,8 +92,8 @@ public class invo : MonoBehaviour
 	// Same rule as instance_Random.bylvl: an entry of all from ilvl-10 to ilvl+9, clamped.
 	Loot random_loot ()
 	{
-		int max = GameManager.me.ilvl;
-		return all[Mathf.Clamp(Random.Range(max - 10, max + 10), 0, all.Count - 1)].GetComponent<Loot>();
+		int ilvl = GameManager.me.ilvl;
+		return all[Mathf.Clamp(Random.Range(ilvl - 10, ilvl + 10), 0, all.Count - 1)].GetComponent<Loot>();
 	}
 
 	Loot find (int id)

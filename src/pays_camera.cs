@@ -63,11 +63,11 @@ public class pays_camera : MonoBehaviour {
 			// of a Pays.
 			selection = lvl[select].parent.GetComponent<Pays>();
 
-			Vector3 us = lvl[select].transform.localPosition;
+			Vector3 cam_pos = lvl[select].transform.localPosition;
 			// With Distance 5, the camera sits 5 units out along the city's up axis, looking at
 			// the globe centre.
-			us += lvl[select].transform.up *Distance;
-			transform.position = us;
+			cam_pos += lvl[select].transform.up *Distance;
+			transform.position = cam_pos;
 
 			txt_city.text = me.name;
 			txt_pays.text = selection.name;

@@ -39,7 +39,7 @@ public class pechecanard : MonoBehaviour {
 		// every index can be picked.
 		var r =   obj[Random.Range(0,obj.Length)];
 		var p = pos[Random.Range(0,pos.Length)];
-		ob = (GameObject)Instantiate(r,p.transform.position,p.transform.rotation);
+		ob = Instantiate(r,p.transform.position,p.transform.rotation);
 		if (auto_destroy) {
 			Destroy(ob,3);
 		}

@@ -11,7 +11,7 @@ public class sfx : MonoBehaviour {
 	public void sf(){
 	
 		// Spawns obj at this position and removes it after 3 s.
-		GameObject explosion = (GameObject)Instantiate(obj, transform.position, Quaternion.identity);
+		GameObject explosion = Instantiate(obj, transform.position, Quaternion.identity);
 		Destroy(explosion,3);
 	}
 }

@@ -38,9 +38,9 @@ public class spawnfast : MonoBehaviour {
 	{
 		// spawn and obj must not be empty.
 		GameObject r = spawn[Random.Range(0,spawn.Count)];
-		GameObject hugo = (GameObject)Instantiate(obj[Random.Range(0,obj.Count)], r.transform.position, r.transform.rotation);
+		GameObject spawned = Instantiate(obj[Random.Range(0,obj.Count)], r.transform.position, r.transform.rotation);
 		// The instance is activated, so the templates in obj may be inactive.
-		hugo.SetActive(true);
+		spawned.SetActive(true);
 	}
 	
 	// Update is called once per frame

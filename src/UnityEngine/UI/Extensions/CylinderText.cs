@@ -38,9 +38,9 @@ namespace UnityEngine.UI.Extensions
                 // x is taken as arc length, and the angle is x / radius in radians. For example,
                 // radius 100 and x 50 give 0.5 rad, which puts the vertex at x ≈ 47.9 and z ≈
                 // -87.8.
-                var yPos = vertex.position.x;
-                vertex.position.z =  -radius * Mathf.Cos(yPos/(radius));
-                 vertex.position.x =  radius * Mathf.Sin(yPos /(radius));
+                var xPos = vertex.position.x;
+                vertex.position.z =  -radius * Mathf.Cos(xPos/(radius));
+                 vertex.position.x =  radius * Mathf.Sin(xPos /(radius));
                 vh.SetUIVertex(vertex, i);
             }
         }
